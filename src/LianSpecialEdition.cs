@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds only a flag.
+/// </summary>
+public class LianSpecialEdition : MonoBehaviour {
+	public bool isCutted;
+}

@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+
+public class LounchApp : MonoBehaviour
+{
+    /// <summary>
+    /// Starts the companion app with its launch intent if the package manager lookup succeeds. If
+    /// that lookup throws, it opens the store page instead.
+    /// </summary>
+    public void Press() {
+        
+        bool app;
+        string appname;
+            app = false;
+        appname = "com.ValnoVik.BirthdayParty";
+        
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject PackageManager =currentActivity.Call<AndroidJavaObject>("getPackageManager");
+            AndroidJavaObject launchIntent = null;
+        try {
+            launchIntent = PackageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", appname);
+        } catch (System.Exception) {
+            app = true;
+        }
+            if (app == true)
+                Application.OpenURL("https://play.google.com/store/apps/details?id=com.ValnoVik.BirthdayParty&hl=ru");
+            else
+                currentActivity.Call("startActivity", launchIntent);
+
+            // Every Java proxy is released after use. launchIntent is null when the lookup threw.
+            unityPlayer.Dispose();
+            currentActivity.Dispose();
+            PackageManager.Dispose();
+            if (launchIntent != null)
+                launchIntent.Dispose();
+        }
+}
