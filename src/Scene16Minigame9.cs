@@ -6,6 +6,7 @@ using OBTAVEL_Prototype;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Random = UnityEngine.Random;
 
 public class Scene16minigame9 : MonoBehaviour
 {

@@ -126,7 +126,7 @@ public class Scene17minigame11 : MonoBehaviour
     {
         AudioController.PlaySound("prm-73");
         tipHand.TurnOn();
-        tipHand.SetTrigger("slide", duration:4f);
+        tipHand.SetTrigger("slide", offDelay:4f);
     }
 
     private void FinalSpeech()

@@ -1,0 +1,72 @@
+// The scenes' builders: each makes only the objects, components and values that its scene's scripts use,
+// with blank placeholders for art and sound, and the animator maps and events that its clips would give.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Example
+{
+    public static partial class Builders
+    {
+        /// <summary>Registers a builder for every scene that the example can play.</summary>
+        public static void Register()
+        {
+            Host.Builders["Scene1"] = Scene1;
+            // The intro's narration: the walk off lasts as long as it does.
+            Host.ClipLengths["prm-3"] = 6;
+        }
+
+        /// <summary>BackMusic's tracks, one for each scene that has music.</summary>
+        public static List<SceneTrack> Music() => new List<SceneTrack>();
+
+        // ---- helpers ----
+
+        public static GameObject Obj(string name, float x = 0, float y = 0, Transform parent = null, string tag = null)
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent, false);
+            go.transform.localPosition = new Vector3(x, y, 0);
+            if (tag != null) go.tag = tag;
+            return go;
+        }
+
+        public static Camera MainCamera(float size, float x = 0, float y = 0)
+        {
+            GameObject go = Obj("Main Camera", x, y, null, "MainCamera");
+            go.transform.position = new Vector3(x, y, -10);
+            Camera camera = go.AddComponent<Camera>();
+            camera.orthographicSize = size;
+            return camera;
+        }
+
+        public static Animator Animated(GameObject go, AnimatorMap map)
+        {
+            Animator animator = go.AddComponent<Animator>();
+            animator.map = map;
+            return animator;
+        }
+
+        /// <summary>A character's map: idle, and each trigger leads to the looping state of its name.</summary>
+        public static AnimatorMap Loops(params string[] triggers)
+        {
+            var map = new AnimatorMap().Add("idle");
+            foreach (string t in triggers) map.Add(t).OnTrigger(t, t);
+            return map;
+        }
+
+        // ---- Scene1: the intro ----
+
+        static void Scene1()
+        {
+            MainCamera(7, 2, 1);
+            Transform barni = Animated(Obj("barni", -3, -2), Loops("walk")).transform;
+            Transform bianka = Animated(Obj("bianka", -1, -2), Loops("walk")).transform;
+            Transform romeo = Animated(Obj("romeo", -2, -2.5f), Loops("walk")).transform;
+            Scene1Controller c = Obj("Scene1Controller").AddComponent<Scene1Controller>();
+            c.barni = barni; c.bianka = bianka; c.romeo = romeo;
+            c.barniAnim = barni.GetComponent<Animator>();
+            c.biankaAnim = bianka.GetComponent<Animator>();
+            c.romeoAnim = romeo.GetComponent<Animator>();
+        }
+    }
+}

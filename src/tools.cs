@@ -1,0 +1,9 @@
+/// <summary>
+/// Tools of the jungle clearing and dust erasing games.
+/// </summary>
+public enum tools
+{
+    none,
+    knife,
+    mault
+}
