@@ -2,18 +2,22 @@
 // with blank placeholders for art and sound, and the animator maps and events that its clips would give.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using OBTAVEL_Prototype;
 using UnityEngine;
 
 namespace Example
 {
     public static partial class Builders
     {
-        /// <summary>Registers a builder for every scene that the example can play.</summary>
+        /// <summary>Registers a builder for every scene that the example can play: the method named after the scene.</summary>
         public static void Register()
         {
-            Host.Builders["Scene1"] = Scene1;
-            // The intro's narration: the walk off lasts as long as it does.
-            Host.ClipLengths["prm-3"] = 6;
+            foreach (string scene in Enum.GetNames(typeof(Scenes)))
+            {
+                MethodInfo build = typeof(Builders).GetMethod(scene, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                if (build != null) Host.Builders[scene] = (Action)build.CreateDelegate(typeof(Action));
+            }
         }
 
         /// <summary>BackMusic's tracks, one for each scene that has music.</summary>
@@ -58,6 +62,8 @@ namespace Example
 
         static void Scene1()
         {
+            // The intro's narration: the walk off lasts as long as it does.
+            Host.ClipLengths["prm-3"] = 6;
             MainCamera(7, 2, 1);
             Transform barni = Animated(Obj("barni", -3, -2), Loops("walk")).transform;
             Transform bianka = Animated(Obj("bianka", -1, -2), Loops("walk")).transform;

@@ -44,6 +44,7 @@ namespace UnityEngine
             UnityEngine.SceneManagement.SceneManager.ClearEvents();
             Builders.Clear();
             ClipLengths.Clear();
+            Resources.Registered.Clear();
             Time.Clear();
             Input.Clear();
             PlayerPrefs.DeleteAll();
