@@ -18,12 +18,13 @@ namespace Example
             Builders.Register();
             Host.Build(() =>
             {
-                new GameObject("GameManager").AddComponent<GameManager>();
+                // The game's first scene keeps these across scenes.
+                UnityEngine.Object.DontDestroyOnLoad(new GameObject("GameManager").AddComponent<GameManager>());
                 new GameObject("SceneLoader").AddComponent<SceneLoader>();
                 new GameObject("AudioController").AddComponent<AudioController>();
                 var music = new GameObject("BackMusic", typeof(AudioSource));
                 music.AddComponent<BackMusic>().sceneMusic = Builders.Music();
-                new GameObject("EasyTouch").AddComponent<EasyTouch>();
+                UnityEngine.Object.DontDestroyOnLoad(new GameObject("EasyTouch").AddComponent<EasyTouch>());
             });
             GameManager.Instance.HardMode = hard;
             UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
