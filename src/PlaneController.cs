@@ -227,6 +227,7 @@ public class PlaneController : MonoBehaviour
     {
         smoke.Play();
         slider.StopaCr();
+        speedReached = true;
         GUIFade();
         // The left argument is always overridden: Direction 1 climbs right, any other value climbs
         // left.
