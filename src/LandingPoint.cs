@@ -36,12 +36,15 @@ public class LandingPoint : MonoBehaviour
     {
         if (!isComplete)
         {
+            isComplete = true;
+            mg7.pointsToSpawn--;
             // This tween snaps the entering object onto the first child's position.
             other.transform.DOMove(childPoint.position, 0.5f).OnComplete(() => 
             {
                 // One UI lighthouse is removed from the end of the list. An empty list throws
                 // here.
                 mg7.uiLightHouses.RemoveAt(mg7.uiLightHouses.Count - 1);
+                mg7.EndGame();
             });
         }
     }

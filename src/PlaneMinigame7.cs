@@ -37,11 +37,17 @@ public class PlaneMinigame7 : MonoBehaviour
         if (timeStamp <= Time.time)
         {
             timeStamp = Time.time + coolDownPeriodInSeconds;
+            // A copy stays on the plane for the next drop.
+            GameObject next = Instantiate(lighthouse, lighthouse.transform.parent);
             // Unparenting the lighthouse and making it non-kinematic lets physics take over, so it
             // falls on its own.
             lighthouse.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             lighthouse.GetComponent<Rigidbody2D>().isKinematic = false;
             lighthouse.transform.parent = null;
+            MiniGame7 mg7 = lighthouse.GetComponent<LighthouseScript>().mg7;
+            lighthouse = next;
+            mg7.LightHouseCounter++;
+            mg7.EndGame();
         }
     }
 
