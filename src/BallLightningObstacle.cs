@@ -79,14 +79,15 @@ public class BallLightningObstacle : ObstacleAbstract
         GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("obstacle");
         for (var i = 0; i < gameObjects.Length; i++)
         {
-            // The lambdas capture loop variable i, so when they run i equals gameObjects.Length.
+            // Each callback captures its own index, not the shared loop variable.
+            int index = i;
             gameObjects[i].transform.DOScale(0, 0.25f).SetEase(Ease.InBack).OnComplete(() =>
             {
-                if (gameObjects[i] != this.gameObject)
+                if (gameObjects[index] != this.gameObject)
                 {
-                    Destroy(gameObjects[i]);
+                    Destroy(gameObjects[index]);
                 }
-                if(i == gameObjects.Length)
+                if(index == gameObjects.Length - 1)
                 {
                     Destroy(this.gameObject);
                 }

@@ -32,7 +32,7 @@ public class СloudObstacle : ObstacleAbstract
         GetComponent<ParticleSystem>().startColor = blue;
         transform.GetComponent<Collider2D>().enabled = false;
         slider.ResumeSlider();
-        rain.StwichRaine();
+        if (collisionTrue) rain.StwichRaine();
         dogAnimator.ResetTrigger("walk");
         dogAnimator.SetTrigger("fly");
         parachuteAnimator.ResetTrigger("off");

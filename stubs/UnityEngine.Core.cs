@@ -61,7 +61,10 @@ namespace UnityEngine
                 if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
                 found.AddRange(go.components.Where(c => type.IsInstanceOfType(c) && !c.destroyed));
             }
-            return found.ToArray();
+            // As Unity's, the array is of the type asked for, so `as GameObject[]` works.
+            Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(typed);
+            return typed;
         }
     }
 
