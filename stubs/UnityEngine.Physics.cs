@@ -139,7 +139,10 @@ namespace UnityEngine
             {
                 if (b.bodyType != RigidbodyType2D.Dynamic || !b.simulated) continue;
                 b.velocity += gravity * b.gravityScale * dt;
+                Collider2D own = b.GetComponent<Collider2D>();
+                float bottom = own != null ? own.bounds.min.y : 0;
                 b.transform.position += (Vector3)(b.velocity * dt);
+                if (own != null) Land(b, own, bottom);
                 if (!b.freezeRotation) b.transform.Rotate(0, 0, b.angularVelocity * dt);
             }
             // A joint holds whichever of its two bodies is dynamic within reach of the other's anchor.
@@ -157,6 +160,21 @@ namespace UnityEngine
                 if (outward > 0) b.velocity -= n * outward;
             }
             Contacts();
+        }
+
+        /// <summary>A body that falls onto a solid box (no trigger, no dynamic body of its own) comes to rest on its top.</summary>
+        static void Land(Rigidbody2D b, Collider2D own, float bottomBefore)
+        {
+            if (own.isTrigger || !own.enabled || b.velocity.y >= 0) return;
+            foreach (Collider2D c in Colliders())
+            {
+                Rigidbody2D body = c.attachedRigidbody;
+                Bounds box = own.bounds, top = c.bounds;
+                if (c.isTrigger || c.gameObject == b.gameObject || (body != null && body.bodyType == RigidbodyType2D.Dynamic)) continue;
+                if (bottomBefore < top.max.y - 0.01f || box.min.y >= top.max.y || !box.Intersects2D(top)) continue;
+                b.transform.position += Vector3.up * (top.max.y - 0.001f - box.min.y);
+                b.velocity = Vector2.zero;
+            }
         }
 
         static void Contacts()
