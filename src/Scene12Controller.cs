@@ -68,6 +68,12 @@ public class Scene12Controller : MonoBehaviour {
 		if (gesture.pickedObject.GetComponent<ObstaclesInJungle>() != null){
 			gesture.pickedObject.GetComponent<ObstaclesInJungle>().Tap();
 		}
+		// The knife cuts one liana at a time; Lian clears Rope when its cut is done.
+		LianSpecialEdition lian = gesture.pickedObject.GetComponent<LianSpecialEdition>();
+		if (lian != null && !lian.isCutted && toolChooser.currentTool == tools.knife && !Rope){
+			lian.isCutted = Rope = true;
+			lian.GetComponent<Lian>().Destroy();
+		}
 	}
 
 	/// <summary>
