@@ -20,8 +20,17 @@ namespace Example
             }
         }
 
-        /// <summary>BackMusic's tracks, one for each scene that has music.</summary>
-        public static List<SceneTrack> Music() => new List<SceneTrack>();
+        /// <summary>BackMusic's tracks, one for each scene that has music: the map's theme, and one theme for the
+        /// minigames that play no ambience of their own (blank two-minute clips). Other scenes keep what plays.</summary>
+        public static List<SceneTrack> Music()
+        {
+            var tracks = new List<SceneTrack> { new SceneTrack { sceneName = "Scene14map", sceneTrack = AudioClip.Create("mapTheme", 120) } };
+            AudioClip game = AudioClip.Create("gameTheme", 120);
+            foreach (string scene in new[] { "Scene3minigame", "Scene8minigame4", "Scene8minigame4door", "Scene9minigame",
+                "Scene17minigame11", "Scene18minigame12scratch", "EraserMiniGame11" })
+                tracks.Add(new SceneTrack { sceneName = scene, sceneTrack = game });
+            return tracks;
+        }
 
         // ---- helpers ----
 

@@ -25,6 +25,8 @@ public class PauseButton : ButtonClickHandler
     public void OnDisable()
     {
         CanvasBlocker.OnClick -= OnBlockerClick;
+        // Leaving the scene (a restart) while paused resumes time and sound.
+        if (isPaused) PauseToggle();
     }
 
     void OnBlockerClick()
