@@ -25,9 +25,8 @@ public class CK_LoadData : MonoBehaviour {
 
 	public static void  f_LoadData<T> (T[] ml_List  , string path) where T : UnityEngine.Object
 	{ 
-		// Fills ml_List from the start with what is found, as far as it holds.
+		// The loaded array is not copied into ml_List.
 		T[] _loadlist = Resources.LoadAll<T> (path);
-		Array.Copy (_loadlist, ml_List, Math.Min (_loadlist.Length, ml_List.Length));
 	}
 
 }

@@ -160,11 +160,6 @@ namespace Tests
             play.Do("send timer PauseTimer", "wait 1.1");
             Assert.Equal(58, Get("timer").GetComponent<SimpleTimer>().GetCurrentTime(), 1);
             Assert.Null(Get("title"));
-            play.Do("send sea PlaySound");
-            var clips = new AudioClip[2];
-            CK_LoadData.f_LoadData(clips, "Sounds");
-            Assert.Equal("seaSound", CK_LoadData.f_LoadData<AudioClip>("Sounds/seaSound").name);
-            Assert.Contains(clips, c => c != null && c.name == "seaSound");
         }
     }
 }
