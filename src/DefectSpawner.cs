@@ -119,9 +119,7 @@ public class DefectSpawner : MonoBehaviour
                     // gear with even odds.
                     if (UnityEngine.Random.value > 0.2)
                     {
-                        // hitPoints is checked only before the delays, so it can be empty by the
-                        // time this runs.
-                        SpawnDefect(hitPoints.GetRandomElement(), defects, UnityEngine.Random.Range(0, 2));
+                        if (hitPoints.Count != 0) SpawnDefect(hitPoints.GetRandomElement(), defects, UnityEngine.Random.Range(0, 2));
                     }
                     else
                     {
@@ -135,7 +133,7 @@ public class DefectSpawner : MonoBehaviour
                         }
                     }
 
-                });
+                }).SetId("spawn");
             }
         }
     }
@@ -143,7 +141,7 @@ public class DefectSpawner : MonoBehaviour
     void Finish()
     {
         // Finishes only after all waves have spawned and every counted injury is repaired.
-        if (spawnCount == 0 && healthController.InjuryCount == 0 && !tutorial)
+        if (spawnCount == 0 && healthController.InjuryCount == 0 && !tutorial && !DOTween.IsTweening("spawn"))
         {
             CancelInvoke("Finish");
             AudioController.DoNotReleaseMusic();

@@ -1,6 +1,7 @@
 // Small working replacement for DOTween (Asset Store package, no registry serves it): tweens interpolate over game time, ease, loop, yoyo, complete, are killed by id or target; delayed calls; sequences. Only the members the game calls.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening.Core;
 using UnityEngine;
 using UnityEngine.UI;
@@ -60,7 +61,7 @@ namespace DG.Tweening
                 Rewind();
                 if (duration <= 0) return false; // an endless zero-length tween loops once a tick
             }
-            Render(total - duration * doneLoops, doneLoops);
+            Render(doneLoops == 0 ? total : total - duration * doneLoops, doneLoops); // an infinite duration stays at the start
             return false;
         }
 
@@ -251,6 +252,10 @@ namespace DG.Tweening
             target == null ? 0 : KillWhere(t => ReferenceEquals(t.target, target), complete);
 
         public static int KillAll(bool complete = false) => KillWhere(t => true, complete);
+
+        /// <summary>Whether a tween with this id or target is alive.</summary>
+        public static bool IsTweening(object targetOrId) =>
+            active.Concat(pending).Any(t => t.alive && (Equals(t.id, targetOrId) || ReferenceEquals(t.target, targetOrId)));
 
         /// <summary>Kills every tween without completing it (DOTween's pools and settings are not kept here).</summary>
         public static void Clear(bool destroy = false) { KillWhere(t => true, false); }

@@ -182,7 +182,9 @@ namespace UnityEngine
 
         public struct MinMaxCurve
         {
-            public float constant, constantMin, constantMax;
+            public float constantMin, constantMax;
+            /// <summary>As in Unity, the same value as constantMax.</summary>
+            public float constant { get => constantMax; set => constantMax = value; }
             public MinMaxCurve(float value) { constant = constantMin = constantMax = value; }
             public MinMaxCurve(float min, float max) { constant = max; constantMin = min; constantMax = max; }
             public static implicit operator MinMaxCurve(float value) => new MinMaxCurve(value);
