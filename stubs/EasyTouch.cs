@@ -37,8 +37,6 @@ public class EasyTouch : MonoBehaviour
         return Physics.Raycast(cam.ScreenPointToRay(screen), out RaycastHit hit) ? hit.collider.gameObject : null;
     }
 
-    /// <summary>One EasyTouch serves every scene: the game's first scene holds it.</summary>
-    void Awake() => DontDestroyOnLoad(gameObject);
     void OnEnable() { Host.BeforeUpdate -= Process; Host.BeforeUpdate += Process; Host.Reset -= Clear; Host.Reset += Clear; }
     void OnDisable() => Host.BeforeUpdate -= Process;
     static void Clear() { On_TouchStart = On_TouchDown = On_TouchUp = On_SimpleTap = On_Swipe = null; touching = false; }
