@@ -43,6 +43,25 @@ namespace Example
             return go;
         }
 
+        /// <summary>A UI object: its transform is a RectTransform.</summary>
+        public static GameObject UI(string name, float x = 0, float y = 0, Transform parent = null, string tag = null)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            if (parent != null) go.transform.SetParent(parent, false);
+            go.transform.localPosition = new Vector3(x, y, 0);
+            if (tag != null) go.tag = tag;
+            return go;
+        }
+
+        /// <summary>The box that touches and physics find the object by.</summary>
+        public static BoxCollider2D Box(GameObject go, float w, float h, bool trigger = false)
+        {
+            BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+            box.size = new Vector2(w, h);
+            box.isTrigger = trigger;
+            return box;
+        }
+
         public static Camera MainCamera(float size, float x = 0, float y = 0)
         {
             GameObject go = Obj("Main Camera", x, y, null, "MainCamera");

@@ -18,14 +18,6 @@ namespace Example
             return go;
         }
 
-        static BoxCollider2D BoxOn(GameObject go, float w, float h, bool on = true)
-        {
-            BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(w, h);
-            box.enabled = on;
-            return box;
-        }
-
         static ParticleSystem Emitter(string name, Transform parent = null) => Obj(name, 0, 0, parent).AddComponent<ParticleSystem>();
 
         /// <summary>Backdrops shown by the scripts, each with its sound when one is named.</summary>
@@ -75,7 +67,7 @@ namespace Example
             c.barni = Animated(Obj("barni", 3, -4), Loops("walk")).gameObject;
             c.arrows = Obj("arrow", 7, -4, null, "arrow");
             c.arrows.AddComponent<ArrowScript>();
-            BoxOn(c.arrows, 1, 1);
+            Box(c.arrows, 1, 1);
             c.arrows.SetActive(false);
             GameObject grass = Host.Prefab(Obj("Grass"));
             grass.AddComponent<ParticleSystem>();
@@ -105,7 +97,7 @@ namespace Example
                         lian.particle = grass;
                         lian.particlePos = new Transform[3];
                         for (int k = 0; k < 3; k++) lian.particlePos[k] = Obj("point" + k, 0, 0.6f - k * 0.6f, o.transform).transform;
-                        BoxOn(o, 1, 1.6f);
+                        Box(o, 1, 1.6f);
                     }
                     else if (i < lians + bricks)
                     {
@@ -118,7 +110,7 @@ namespace Example
                         brick.hit.enabled = false;
                         brick.brickParts = new[] { Obj("part1", -0.2f, 0, o.transform).transform, Obj("part2", 0.2f, 0, o.transform).transform };
                         Animated(o, new AnimatorMap().Add("idle").Add("destroy", 0.5f).OnTrigger("destroy", "destroy"));
-                        BoxOn(o, 1, 1, false);
+                        Box(o, 1, 1).enabled = false;
                     }
                     else
                     {
@@ -130,7 +122,7 @@ namespace Example
                         for (int k = 0; k < 4; k++) pile.parts[k] = Obj("stone" + k, 0, 0, o.transform).AddComponent<SpriteRenderer>().gameObject;
                         pile.rocks1 = Emitter("rocks1", o.transform);
                         pile.rocks2 = new[] { Emitter("rocks2", o.transform), Emitter("rocks3", o.transform) };
-                        BoxOn(o, 1, 1, false);
+                        Box(o, 1, 1).enabled = false;
                     }
                 }
             }
@@ -161,12 +153,12 @@ namespace Example
                 {
                     GameObject dust = Obj("dust" + k, k == 1 ? -4 : 4, 0, b.transform, k == 1 ? "knifeObstacle" : "maulObstacle");
                     dust.AddComponent<SpriteRenderer>();
-                    BoxOn(dust, 4, 1.8f);
+                    Box(dust, 4, 1.8f);
                     Obj("hint" + k, 0, 1.5f, dust.transform).SetActive(false);
                     var spots = new MaskCameraGame11.ObjectColliders();
                     for (int r = 0; r < 3; r++)
                         for (int col = 0; col < 5; col++)
-                            spots.colliders.Add(BoxOn(Obj(dust.name + "abc"[r] + (col + 1), -1.6f + col * 0.8f, 0.6f - r * 0.6f, dust.transform), 0.8f, 0.6f));
+                            spots.colliders.Add(Box(Obj(dust.name + "abc"[r] + (col + 1), -1.6f + col * 0.8f, 0.6f - r * 0.6f, dust.transform), 0.8f, 0.6f));
                     data.topObjects.Add(dust);
                     checks.objects.Add(spots);
                 }

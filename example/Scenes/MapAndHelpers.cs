@@ -16,14 +16,6 @@ namespace Example
             Scenes.Scene16minigame9, Scenes.Scene6_4, Scenes.Scene17minigame11, Scenes.Scene18minigame12walk };
 
         /// <summary>A UI object (with a RectTransform) at the given place.</summary>
-        public static GameObject UIObj(string name, float x = 0, float y = 0, Transform parent = null)
-        {
-            var go = new GameObject(name, typeof(RectTransform));
-            if (parent != null) go.transform.SetParent(parent, false);
-            go.transform.localPosition = new Vector3(x, y, 0);
-            return go;
-        }
-
         /// <summary>Objects name1..nameN in a row from (x, y), dx apart.</summary>
         static Transform[] Row(string name, int count, float x, float y, float dx, Transform parent = null)
         {
@@ -36,12 +28,12 @@ namespace Example
         /// blocker over the UI, with the listeners a minigame holds.</summary>
         public static PauseButton PauseAndRestart()
         {
-            PauseButton pause = UIObj("pauseButton", 8, 4.5f).AddComponent<PauseButton>();
+            PauseButton pause = UI("pauseButton", 8, 4.5f).AddComponent<PauseButton>();
             pause.animDuration = 0.3f;
             pause.GetComponent<Button>().onClick.AddListener(pause.OpenPanel);
-            pause.panel = (RectTransform)UIObj("pausePanel").transform;
-            pause.blocker = UIObj("blocker").AddComponent<CanvasBlocker>().gameObject;
-            GameObject restart = UIObj("restartButton", 0, -1, pause.panel);
+            pause.panel = (RectTransform)UI("pausePanel").transform;
+            pause.blocker = UI("blocker").AddComponent<CanvasBlocker>().gameObject;
+            GameObject restart = UI("restartButton", 0, -1, pause.panel);
             restart.AddComponent<RestartButton>().GetComponent<Button>().onClick.AddListener(restart.AddComponent<AudioRelease>().RealeseSoudns);
             return pause;
         }
@@ -61,7 +53,7 @@ namespace Example
             for (int i = 1; i <= mapChapters.Length; i++)
             {
                 Scenes chapter = mapChapters[i - 1];
-                Button button = UIObj("level" + i, -8 + 1.6f * i, i % 2 == 0 ? 1.5f : -1.5f).AddComponent<Button>();
+                Button button = UI("level" + i, -8 + 1.6f * i, i % 2 == 0 ? 1.5f : -1.5f).AddComponent<Button>();
                 button.interactable = false;
                 button.onClick.AddListener(() => SceneLoader.Instance.SwitchToScene(chapter));
                 Transform path = Obj("path" + i).transform;
@@ -86,7 +78,7 @@ namespace Example
                 waterfall.gameObject.AddComponent<ParticleEmissionChanger>().multiplier = 2;
             }
 
-            GameObject app = UIObj("appButton", 8, -4.5f);
+            GameObject app = UI("appButton", 8, -4.5f);
             app.AddComponent<Button>().onClick.AddListener(app.AddComponent<LounchApp>().Press);
             Resize skyFit = sky.gameObject.AddComponent<Resize>(), appFit = app.AddComponent<Resize>();
             skyFit.yOffset = 1.5f;

@@ -14,14 +14,6 @@ namespace Example
         static void Serialized(object target, string field, object value) =>
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
-        static BoxCollider2D Box2D(GameObject go, float width, float height, bool trigger = true)
-        {
-            BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(width, height);
-            box.isTrigger = trigger;
-            return box;
-        }
-
         static Transform At(GameObject go, float x, float y, float z)
         {
             go.transform.localPosition = new Vector3(x, y, z);
@@ -52,10 +44,10 @@ namespace Example
             Transform points = Obj("spawnPoints", 0, 0, parallaxGo.transform).transform;
             float[] rows = { 2, -0.5f, -2.5f };
             for (int i = 0; i < 9; i++)
-                Box2D(Obj(i == 0 ? "SpawnPoint" : "SpawnPoint (" + i + ")", 4 * i - 16, rows[i % 3], points, "spawnPoint"), 1, 1);
+                Box(Obj(i == 0 ? "SpawnPoint" : "SpawnPoint (" + i + ")", 4 * i - 16, rows[i % 3], points, "spawnPoint"), 1, 1, true);
 
             GameObject dog = Obj("dog", -7, 0, null, "Player");
-            Box2D(dog, 1.5f, 1.5f, false);
+            Box(dog, 1.5f, 1.5f);
             Animator dogAnimator = Animated(dog, Switches("fly", "flash", "walk"));
             Animator parachute = Animated(Obj("parachute", -7, 1.5f), Switches("on", "off"));
 
@@ -63,7 +55,7 @@ namespace Example
             rain.AddComponent<ParticleSystem>();
             RainSwitcherLIKEAGOD switcher = rain.AddComponent<RainSwitcherLIKEAGOD>();
             GameObject spawner = Obj("spawner", 10, 0);
-            Box2D(spawner, 1, 7);
+            Box(spawner, 1, 7, true);
 
             SliderProgress progress = Obj("slider", 0, 4.5f).AddComponent<SliderProgress>();
             progress.gameObject.AddComponent<Slider>();
@@ -87,7 +79,7 @@ namespace Example
             checker.badAnimals = new List<GameObject> { tornado.gameObject, ball.gameObject, cloud.gameObject };
             // At the view's left edge, just behind the dog: it clears what the dog has passed.
             GameObject destroyer = Obj("destroyer", -9, 0);
-            Box2D(destroyer, 1, 7);
+            Box(destroyer, 1, 7, true);
             destroyer.AddComponent<ObjectChekerBehaviour2>().CheckerState = ObjectChekerBehaviour2.Status.destroyer;
 
             // Fog drifts right under FreeParallaxDemo's velocity; the trigger past the right edge removes it.
@@ -96,12 +88,12 @@ namespace Example
             {
                 fog[i] = Obj("fog" + (i + 1), i == 0 ? 10.5f : -2, 4.5f, null, "fogg");
                 fog[i].AddComponent<Rigidbody2D>().gravityScale = 0;
-                Box2D(fog[i], 1, 1, false);
+                Box(fog[i], 1, 1);
             }
             FreeParallaxDemo demo = parallaxGo.AddComponent<FreeParallaxDemo>();
             demo.parallax = parallax;
             demo.cloud = fog;
-            Box2D(Obj("fogTrigger", 12, 4.5f), 1, 2).gameObject.AddComponent<DestroyTrigger>();
+            Box(Obj("fogTrigger", 12, 4.5f), 1, 2, true).gameObject.AddComponent<DestroyTrigger>();
         }
 
         /// <summary>Looping states, the first one where the animator starts; each trigger leads to the state of its name.</summary>
@@ -115,7 +107,7 @@ namespace Example
         static T Hazard<T>(string name) where T : ObstacleAbstract
         {
             GameObject go = Host.Prefab(Obj(name));
-            Box2D(go, 1, 1);
+            Box(go, 1, 1, true);
             return go.AddComponent<T>();
         }
 

@@ -9,14 +9,6 @@ namespace Example
     {
         static T Part<T>(GameObject go) where T : Component => go.AddComponent<T>();
 
-        static BoxCollider2D Hitbox(GameObject go, float w, float h, bool trigger = false)
-        {
-            BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(w, h);
-            box.isTrigger = trigger;
-            return box;
-        }
-
         // ---- Scene3minigame: taps speed the plane up until it takes off; the bar counts down ----
 
         static void Scene3minigame()
@@ -26,7 +18,7 @@ namespace Example
             PositionToSpeedConverter speed = Part<PositionToSpeedConverter>(camera.gameObject);
 
             GameObject planeGo = Obj("plane", 4, -2, null, "plane");
-            Hitbox(planeGo, 3, 1.5f);
+            Box(planeGo, 3, 1.5f);
             Part<SpriteRenderer>(planeGo);
             PlaneController plane = Part<PlaneController>(planeGo);
             plane.followCamera = camera;
@@ -110,7 +102,7 @@ namespace Example
                 GameObject animal = Obj(a, 0, 0, pool.transform, a);
                 animal.SetActive(false);
                 Part<SpriteRenderer>(animal);
-                Hitbox(animal, 1.5f, 1.5f);
+                Box(animal, 1.5f, 1.5f);
                 Part<AnimalScript>(animal).enabled = false;
                 originals.Add(animal);
             }
@@ -120,15 +112,15 @@ namespace Example
             jungle.Speed = 0.5f;
             jungle.wrapWidth = 25;
             Transform points = Obj("points", 0, 0, jungle.transform).transform;
-            for (int i = 0; i < 10; i++) Hitbox(Obj("point" + (i + 1), -11.25f + 2.5f * i, 0, points, "spawnPoint"), 0.5f, 0.5f, true);
+            for (int i = 0; i < 10; i++) Box(Obj("point" + (i + 1), -11.25f + 2.5f * i, 0, points, "spawnPoint"), 0.5f, 0.5f, true);
             ObjectChekerBehaviour spawner = Part<ObjectChekerBehaviour>(Obj("spawner", 1, -2));
-            Hitbox(spawner.gameObject, 16, 1, true);
+            Box(spawner.gameObject, 16, 1, true);
             spawner.goodAnimalExemple = panel;
             spawner.spawnChance = 1;
             spawner.goodSpawnChance = 0.5f;
             spawner.animalsForSpawn = originals;
             ObjectChekerBehaviour destroyer = Part<ObjectChekerBehaviour>(Obj("destroyer", -8, -2));
-            Hitbox(destroyer.gameObject, 0.5f, 1, true);
+            Box(destroyer.gameObject, 0.5f, 1, true);
             destroyer.CheckerState = ObjectChekerBehaviour.Status.destroyer;
 
             // The camera: the diaphragm's clip opens the overlay; the flash ring fills while a finger holds (hard).

@@ -10,28 +10,12 @@ namespace Example
     public static partial class Builders
     {
         /// <summary>A UI object: a RectTransform at the given place.</summary>
-        public static GameObject UI(string name, float x = 0, float y = 0, Transform parent = null, string tag = null)
-        {
-            var go = new GameObject(name, typeof(RectTransform));
-            if (parent != null) go.transform.SetParent(parent, false);
-            go.transform.localPosition = new Vector3(x, y, 0);
-            if (tag != null) go.tag = tag;
-            return go;
-        }
-
         public static ParticleSystem Particles(string name, Transform parent, float rate = 10)
         {
             ParticleSystem p = Obj(name, 0, 0, parent).AddComponent<ParticleSystem>();
             p.playOnAwake = false;
             p.emissionRate = rate;
             return p;
-        }
-
-        static BoxCollider2D Box(GameObject go, float size = 1.2f)
-        {
-            BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(size, size);
-            return box;
         }
 
         static Sprite[] Blanks(string name) => Enumerable.Range(0, 5).Select(i => Sprite.Blank(name + i)).ToArray();
@@ -41,7 +25,7 @@ namespace Example
         {
             GameObject go = Obj(name, x, y, plane, "mecanism");
             Animated(go, Loops("broke").OnTrigger("exit", "idle"));
-            Box(go).enabled = false;
+            Box(go, 1.2f, 1.2f).enabled = false;
             ScrewDefect s = go.AddComponent<ScrewDefect>();
             s.enabled = false;
             s.healthController = health;
@@ -59,14 +43,14 @@ namespace Example
 
             // Prefabs: index 0 the lightning's fire, index 1 the rock's dent.
             GameObject fire = Host.Prefab(Obj("fireDefect", 0, 0, null, "fire"));
-            Box(fire);
+            Box(fire, 1.2f, 1.2f);
             FireDefect fd = fire.AddComponent<FireDefect>();
             fd.fire = Particles("fire", fire.transform, 20);
             fd.thunderbolt = Particles("thunderbolt", fire.transform);
             fd.tapsForDie = 4;
 
             GameObject rock = Host.Prefab(Obj("rockDefect", 0, 0, null, "hit"));
-            Box(rock);
+            Box(rock, 1.2f, 1.2f);
             GameObject injure = Obj("injure", 0, 0, rock.transform);
             injure.AddComponent<SpriteRenderer>();
             Obj("casing", 0, 0, injure.transform).AddComponent<SpriteRenderer>();
