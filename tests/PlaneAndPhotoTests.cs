@@ -92,7 +92,8 @@ namespace Tests
         {
             var play = new Play("Scene4minigame").Do("wait 8");
             var wanted = Spawner.goodAnimals.ToList();
-            play.Do("tap panel", "wait 2.5", "tap " + Risen(play, false), "wait 2.5");
+            play.Do("tap panel", "wait 2.5");
+            play.Do("tap " + Risen(play, false), "wait 2.5");
             Assert.Equal(2, play.Lines.Count(l => l.EndsWith("audio prm-22 1s")));
             Assert.Equal(2, play.Lines.Count(l => l.EndsWith("audio no 1s")));
             Assert.Equal(wanted, Spawner.goodAnimals);
