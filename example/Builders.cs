@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using OBTAVEL_Prototype;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 namespace Example
 {
@@ -60,6 +62,21 @@ namespace Example
             box.size = new Vector2(w, h);
             box.isTrigger = trigger;
             return box;
+        }
+
+        /// <summary>The pause button, its panel with the restart button (which also releases the sounds) and the
+        /// blocker over the UI, with the listeners a minigame holds.</summary>
+        public static PauseButton PauseAndRestart(UnityAction restarted = null)
+        {
+            PauseButton pause = UI("pauseButton", 8, 4.5f).AddComponent<PauseButton>();
+            pause.animDuration = 0.3f;
+            pause.GetComponent<Button>().onClick.AddListener(pause.OpenPanel);
+            pause.panel = (RectTransform)UI("pausePanel").transform;
+            pause.blocker = UI("blocker").AddComponent<CanvasBlocker>().gameObject;
+            GameObject restart = UI("restartButton", 0, -1, pause.panel);
+            restart.AddComponent<RestartButton>().GetComponent<Button>().onClick.AddListener(restart.AddComponent<AudioRelease>().RealeseSoudns);
+            if (restarted != null) restart.GetComponent<Button>().onClick.AddListener(restarted);
+            return pause;
         }
 
         public static Camera MainCamera(float size, float x = 0, float y = 0)

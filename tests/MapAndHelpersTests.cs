@@ -58,52 +58,51 @@ namespace Tests
             Assert.InRange(At("cloud1").x - there, -2.01f, -0.99f);
         }
 
+        static float Bar => Get("bar").GetComponent<Slider>().value;
+        static AudioSource Engine => Get("plane").GetComponent<AudioSource>();
+
         [Fact]
         public void PauseStopsTimeAndSoundUntilTheButtonOrTheBlockerClosesIt()
         {
-            var play = new Play("Scene14map").Do("wait 0.5", "send sea PlaySound", "click pauseButton", "wait 0.4");
+            var play = new Play("Scene3minigame").Do("wait 4", "click pauseButton", "wait 0.4");
             Assert.True(Get("pausePanel") != null && Get("blocker") != null);
             Assert.Equal(0, Time.timeScale);
-            Assert.False(AudioController.GetMusicSrc().isPlaying);
-            Vector3 balloon = At("balloon"), cloud = At("cloud1");
-            float left = Get("timer").GetComponent<SimpleTimer>().GetCurrentTime();
-            play.Do("wait 2");
-            Assert.Equal(balloon, At("balloon"));
-            Assert.Equal(cloud, At("cloud1"));
-            Assert.Equal(left, Get("timer").GetComponent<SimpleTimer>().GetCurrentTime());
+            Assert.False(Engine.isPlaying);
+            float bar = Bar;
+            play.Do("wait 2", "tap plane");
+            Assert.Equal(bar, Bar);
+            Assert.Equal(-1, play.Index("audio prm-10"));
             play.Do("click pauseButton", "wait 0.4");
             Assert.Equal(1, Time.timeScale);
-            Assert.True(AudioController.GetMusicSrc().isPlaying);
+            Assert.True(Engine.isPlaying && Bar > bar);
             Assert.Null(Get("pausePanel"));
             play.Do("click pauseButton", "wait 0.4", "click blocker", "wait 0.4");
             Assert.Equal(1, Time.timeScale);
             Assert.Null(Get("blocker"));
-            Assert.NotEqual(balloon, At("balloon"));
         }
 
         [Fact]
-        public void PauseThenRestartReloadsReleasesTheSoundsAndLeavesTimeRunning()
+        public void PauseThenRestartReloadsKeepsTheTrackAndLeavesTimeRunning()
         {
-            var play = new Play("Scene14map").Do("wait 0.5", "send sea PlaySound", "click pauseButton", "wait 0.5", "click restartButton", "wait 0.1");
-            Assert.Equal(2, play.Lines.Count(l => l.EndsWith("scene Scene14map")));
-            Assert.False(AudioController.GetMusicSrc().isPlaying);
+            var play = new Play("Scene3minigame").Do("wait 4", "click pauseButton", "wait 0.5", "click restartButton", "wait 0.1");
+            Assert.Equal(2, play.Lines.Count(l => l.EndsWith("scene Scene3minigame")));
             Assert.Equal(1, Time.timeScale);
-            float x = At("balloon").x;
-            play.Do("wait 1", "click pauseButton", "wait 0.5");
-            Assert.True(At("balloon").x > x);
-            Assert.Equal(0, Time.timeScale);
+            Assert.Single(play.Lines, l => l.Contains("audio gameTheme"));
+            Assert.True(BackMusic.Instance.GetComponent<AudioSource>().isPlaying);
+            play.Do("wait 4");
+            Assert.True(Bar > 0);
+            play.Saw("scene Scene3minigame", "audio prm-8", "scene Scene3minigame", "audio prm-8");
         }
 
         [Fact]
-        public void OneMusicPlaysEachScenesTrackOnceAndKeepsItWhereASceneHasNone()
+        public void OneMusicPlaysEachScenesTrackAndKeepsItWhereASceneHasNone()
         {
-            var play = new Play("Scene14map").Do("pref LevelComplite 1", "wait 0.5", "click pauseButton", "wait 0.5", "click restartButton", "wait 0.5");
+            var play = new Play("Scene14map").Do("pref LevelComplite 1", "wait 0.5");
             var second = new GameObject("BackMusic", typeof(AudioSource)).AddComponent<BackMusic>();
             play.Do("wait 0.1", "click level1", "wait 0.1");
             AudioSource music = BackMusic.Instance.GetComponent<AudioSource>();
             Assert.True(second == null && BackMusic.Instance != null);
             Assert.True(music.isPlaying && music.clip.name == "mapTheme");
-            Assert.Single(play.Lines, l => l.Contains("audio mapTheme"));
             play.Saw("audio mapTheme", "scene Scene4");
         }
 

@@ -53,6 +53,7 @@ namespace Example
 
         static void Scene7minigame()
         {
+            PauseAndRestart();
             BloomOptimized bloom = MainCamera(5).gameObject.AddComponent<BloomOptimized>();
             MiniGame7 mg7 = Obj("MiniGame7").AddComponent<MiniGame7>();
             mg7.pointsToSpawn = 3;

@@ -57,6 +57,7 @@ namespace Example
 
         static void Scene18minigame12scratch()
         {
+            PauseAndRestart();
             MainCamera(5);
             ToolsController kit = Obj("tools").AddComponent<ToolsController>();
             GameObject knife = UIButton("knife", () => kit.currentTool = tools.knife);
@@ -132,6 +133,7 @@ namespace Example
 
         static void EraserMiniGame11()
         {
+            PauseAndRestart();
             MainCamera(5);
             ToolsController kit = Obj("tools").AddComponent<ToolsController>();
             UIButton("knife", () => kit.currentTool = tools.knife);

@@ -1,6 +1,4 @@
-// Scene14map, the map (job 17), and what jobs 18 to 23 need while the minigames are built elsewhere: the pause
-// panel with the restart button (PauseAndRestart, for any minigame's builder), the companion app button, the
-// screen fit, and the scene helpers (a drifting balloon on two lines, a turning windmill, a title that flies out,
+// Scene14map, the map (job 17), and what jobs 21 to 23 need: the companion app button, the screen fit, and the scene helpers (a drifting balloon on two lines, a turning windmill, a title that flies out,
 // a waterfall's spray, a timer, the sea's ambience, a collider gizmo).
 using System.Collections.Generic;
 using OBTAVEL_Prototype;
@@ -15,27 +13,12 @@ namespace Example
         static readonly Scenes[] mapChapters = { Scenes.Scene4, Scenes.Scene5, Scenes.Scene6_2, Scenes.Scene9minigame, Scenes.Scene10,
             Scenes.Scene16minigame9, Scenes.Scene6_4, Scenes.Scene17minigame11, Scenes.Scene18minigame12walk };
 
-        /// <summary>A UI object (with a RectTransform) at the given place.</summary>
         /// <summary>Objects name1..nameN in a row from (x, y), dx apart.</summary>
         static Transform[] Row(string name, int count, float x, float y, float dx, Transform parent = null)
         {
             var row = new Transform[count];
             for (int i = 0; i < count; i++) row[i] = Obj(name + (i + 1), x + dx * i, y, parent).transform;
             return row;
-        }
-
-        /// <summary>The pause button, its panel with the restart button (which also releases the sounds) and the
-        /// blocker over the UI, with the listeners a minigame holds.</summary>
-        public static PauseButton PauseAndRestart()
-        {
-            PauseButton pause = UI("pauseButton", 8, 4.5f).AddComponent<PauseButton>();
-            pause.animDuration = 0.3f;
-            pause.GetComponent<Button>().onClick.AddListener(pause.OpenPanel);
-            pause.panel = (RectTransform)UI("pausePanel").transform;
-            pause.blocker = UI("blocker").AddComponent<CanvasBlocker>().gameObject;
-            GameObject restart = UI("restartButton", 0, -1, pause.panel);
-            restart.AddComponent<RestartButton>().GetComponent<Button>().onClick.AddListener(restart.AddComponent<AudioRelease>().RealeseSoudns);
-            return pause;
         }
 
         // ---- Scene14map: the map ----
@@ -86,8 +69,6 @@ namespace Example
             appFit.yOffset = -1.5f;
             appFit.scaleX = appFit.scaleY = 1.3f;
             fit.toResize = new[] { skyFit, appFit };
-
-            PauseAndRestart();
 
             // The scene helpers.
             GameObject balloon = Obj("balloon", -6, 1);

@@ -34,6 +34,7 @@ namespace Example
 
         static void Scene10_1()
         {
+            PauseAndRestart();
             MotionBlur blur = MainCamera(5).gameObject.AddComponent<MotionBlur>();
             GameObject parallaxGo = Obj("parallax", 0, 0, null, "parallax");
             FreeParallax parallax = parallaxGo.AddComponent<FreeParallax>();
@@ -127,6 +128,7 @@ namespace Example
 
         static void Scene11minigames()
         {
+            PauseAndRestart();
             // The landing lifts and pitches the rig; the lanes move the camera on it, and the plane ahead of the camera.
             Transform rig = Obj("airplane").transform;
             Camera camera = MainCamera(6);

@@ -13,6 +13,7 @@ namespace Example
 
         static void Scene3minigame()
         {
+            PauseAndRestart();
             // The camera runs along the strip at the plane's speed; the plane keeps its place before it.
             Camera camera = MainCamera(5);
             PositionToSpeedConverter speed = Part<PositionToSpeedConverter>(camera.gameObject);
@@ -81,6 +82,7 @@ namespace Example
 
         static void Scene4minigame()
         {
+            PauseAndRestart();
             MainCamera(5);
             // The wanted animals' pictures: the panel shows animalsCount of them.
             GoodAnimalsGenerator panel = Part<GoodAnimalsGenerator>(Obj("panel", 0, 4));

@@ -39,6 +39,7 @@ namespace Example
 
         static void Scene9minigame()
         {
+            PauseAndRestart();
             MainCamera(5).gameObject.AddComponent<BloomOptimized>();
 
             // Prefabs: index 0 the lightning's fire, index 1 the rock's dent.

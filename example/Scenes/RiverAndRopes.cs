@@ -1,6 +1,5 @@
 // The river (Scene16minigame9, Scene16minigame10, Scene16) and the ropes (Scene17minigame11).
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Example
@@ -29,13 +28,6 @@ namespace Example
         }
 
         /// <summary>The restart button: the river's progress starts afresh, then the scene reloads.</summary>
-        static void RiverRestart(UnityAction resetProgress)
-        {
-            GameObject button = Obj("restartButton", -8, 4.5f);
-            button.AddComponent<RestartButton>();
-            button.GetComponent<Button>().onClick.AddListener(resetProgress);
-        }
-
         // ---- Scene16minigame9: slipping down the river, jumping obstacles ----
 
         static void Scene16minigame9()
@@ -67,7 +59,7 @@ namespace Example
             game.waterParticles1 = RiverEmitter("spray", actor.transform);
             game.waterParticles2 = RiverEmitter("wake", actor.transform);
             game.waterParticles3 = RiverEmitter("splash", actor.transform, false);
-            RiverRestart(game.ResetProgress);
+            PauseAndRestart(game.ResetProgress);
         }
 
         // ---- Scene16minigame10: spinning the propeller up ----
@@ -94,7 +86,7 @@ namespace Example
             game.waves3 = RiverEmitter("waves3", actor.transform, false);
             game.spray1 = RiverEmission("spray1", actor.transform);
             game.spray2 = RiverEmission("spray2", actor.transform);
-            RiverRestart(game.ResetProgress);
+            PauseAndRestart(game.ResetProgress);
         }
 
         // ---- Scene16: the waterfall ----
@@ -120,6 +112,7 @@ namespace Example
 
         static void Scene17minigame11()
         {
+            PauseAndRestart();
             MainCamera(5);
             // Romeo hangs from two ropes; straight below is the platform, to the left the mushroom.
             GameObject actor = Obj("actor");

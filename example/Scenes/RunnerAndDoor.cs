@@ -25,6 +25,7 @@ namespace Example
 
         static void Scene8minigame4()
         {
+            PauseAndRestart();
             MainCamera(5);
             // The dog's pivot is at its feet; the jump's ray starts 2 above it.
             GameObject romeo = Obj("romeo", -5, -3);
@@ -67,6 +68,7 @@ namespace Example
 
         static void Scene8minigame4door()
         {
+            PauseAndRestart();
             MainCamera(6.5f, 1.5f, 1);
             GameObject romeo = Animated(Obj("romeo", -3, -2.5f), Loops("walk", "exit", "up")).gameObject;
             romeo.AddComponent<MeshRenderer>();
