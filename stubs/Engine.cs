@@ -273,7 +273,7 @@ namespace UnityEngine
         }
 
         static bool Serialized(FieldInfo f) =>
-            !f.IsStatic && !f.IsNotSerialized && (f.DeclaringType.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+            !f.IsStatic && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.DeclaringType.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 
         static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
