@@ -15,7 +15,7 @@ namespace DG.Tweening.Core
 namespace DG.Tweening.Plugins.Options
 {
     /// <summary>Options of a float tween; the game only imports the namespace.</summary>
-    public struct FloatOptions { public bool snapping; }
+    public struct FloatOptions { }
 }
 
 namespace DG.Tweening

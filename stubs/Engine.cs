@@ -147,7 +147,6 @@ namespace UnityEngine
                 c.waitingFor = y;
                 c.yieldedFrame = frame;
                 if (y is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
-                if (y is WaitForSecondsRealtime r) c.resumeAt = Time.unscaledTime + r.seconds;
                 return;
             }
         }
@@ -159,7 +158,6 @@ namespace UnityEngine
             if (y is WaitForEndOfFrame) return endOfFrame;
             if (endOfFrame || c.yieldedFrame == frame) return false;
             if (y is WaitForSeconds) return Time.time >= c.resumeAt - 1e-4f;
-            if (y is WaitForSecondsRealtime) return Time.unscaledTime >= c.resumeAt - 1e-4f;
             if (y is Coroutine other) return other.done;
             return true;
         }

@@ -55,9 +55,6 @@ namespace UnityEngine
             Reset?.Invoke();
         }
 
-        /// <summary>True while a scene builder runs: Awake and OnEnable wait until it has made the whole scene.</summary>
-        public static bool Building => Engine.building;
-
         /// <summary>Makes objects outside any builder (the persistent ones) wake together, as a scene's do.</summary>
         public static void Build(Action build)
         {

@@ -7,7 +7,7 @@ namespace UnityStandardAssets.Utility { internal class Placeholder { } }
 
 namespace UnityStandardAssets.ImageEffects
 {
-    public class MotionBlur : UnityEngine.Behaviour { public float blurAmount; public bool extraBlur; }
-    public class BloomOptimized : UnityEngine.Behaviour { public float intensity, threshold, blurSize; }
-    public class VignetteAndChromaticAberration : UnityEngine.Behaviour { public float intensity, blur, chromaticAberration; }
+    public class MotionBlur : UnityEngine.Behaviour { public float blurAmount; }
+    public class BloomOptimized : UnityEngine.Behaviour { public float intensity; }
+    public class VignetteAndChromaticAberration : UnityEngine.Behaviour { }
 }

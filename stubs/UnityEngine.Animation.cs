@@ -56,8 +56,6 @@ namespace UnityEngine
         }
     }
 
-    public class RuntimeAnimatorController : Object { }
-
     public class AnimationClip : Object
     {
         public float length;
@@ -80,7 +78,6 @@ namespace UnityEngine
     {
         public AnimatorMap map;
         public float speed = 1;
-        public RuntimeAnimatorController runtimeAnimatorController;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly HashSet<string> triggers = new HashSet<string>();
         string state;
@@ -90,15 +87,8 @@ namespace UnityEngine
         public void ResetTrigger(string name) => triggers.Remove(name);
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetInteger(string name, int value) => parameters[name] = value;
-        public void SetFloat(string name, float value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0;
-        public bool IsTriggerSet(string name) => triggers.Contains(name);
-        public void Play(string name) => Enter(name);
-        public void Play(string name, int layer) => Enter(name);
-        public void Play(string name, int layer, float normalizedTime) { Enter(name); stateTime = normalizedTime * Current.length; }
-        public void Rebind() { }
 
         /// <summary>Host side: the current state's name.</summary>
         public string CurrentState { get { Begin(); return state; } }

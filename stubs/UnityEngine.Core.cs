@@ -8,9 +8,8 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public class Object
     {
@@ -18,10 +17,8 @@ namespace UnityEngine
         readonly int id = ++nextId;
         string objectName = "";
         internal bool destroyed;
-        public HideFlags hideFlags;
 
         public virtual string name { get => objectName; set => objectName = value; }
-        public int GetInstanceID() => id;
 
         public static bool operator ==(Object a, Object b)
         {
@@ -29,7 +26,6 @@ namespace UnityEngine
             return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => o is Object u ? this == u : o == null && destroyed;
         public override int GetHashCode() => id;
         public override string ToString() => name;
@@ -45,13 +41,10 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Instantiate(original, parent, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.Instantiate(original, parent, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Instantiate(original, null, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Instantiate(original, parent, position, rotation);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
@@ -76,7 +69,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
@@ -88,8 +80,6 @@ namespace UnityEngine
 
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => activeSelfValue && !template && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public GameObject gameObject => this;
-        public UnityEngine.SceneManagement.Scene scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene();
 
         public void SetActive(bool value)
         {
@@ -115,7 +105,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => type.IsInstanceOfType(transform) ? transform : components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             transform.Subtree().Where(t => includeInactive || t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
         public T GetComponentInParent<T>()
@@ -126,7 +115,6 @@ namespace UnityEngine
         public bool CompareTag(string t) => tag == t;
 
         public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string method, object value) => SendMessage(method, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
         public void SendMessage(string method, object value, SendMessageOptions options)
         {
@@ -151,17 +139,11 @@ namespace UnityEngine
         public Transform transform => owner.transform;
         public override string name { get => owner.name; set => owner.name = value; }
         public string tag { get => owner.tag; set => owner.tag = value; }
-        public Component GetComponent(Type type) => owner.GetComponent(type);
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(string type) => owner.components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
-        public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
         public bool CompareTag(string t) => owner.tag == t;
-        public void SendMessage(string method) => owner.SendMessage(method);
-        public void SendMessage(string method, object value) => owner.SendMessage(method, value);
-        public void SendMessage(string method, object value, SendMessageOptions options) => owner.SendMessage(method, value, options);
         /// <summary>Called by the player loop each frame for the stand-in's own components (animators, audio sources).</summary>
         internal virtual void Tick() { }
         /// <summary>Called when the stand-in's own component wakes (plays on awake).</summary>
@@ -193,25 +175,20 @@ namespace UnityEngine
             MethodInfo m = Engine.Find(GetType(), method, value == null ? 0 : 1);
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), method);
         }
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(c => c == routine);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.owner == this && c.Contains(routine));
         public void StopCoroutine(string method) => Engine.StopCoroutines(c => c.owner == this && c.method == method);
         public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
 
         public void Invoke(string method, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, due = Time.time + time, rate = -1 });
         public void InvokeRepeating(string method, float time, float rate) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, due = Time.time + time, rate = rate });
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == method);
-        public bool IsInvoking(string method) => Engine.invokes.Any(i => i.owner == this && i.method == method);
 
         public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
     public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; } }
     public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -244,11 +221,7 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-        public int GetSiblingIndex() => parentValue == null ? 0 : parentValue.children.IndexOf(this);
-        public void SetAsLastSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Add(this); } }
-        public void SetAsFirstSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Insert(0, this); } }
 
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
@@ -281,14 +254,10 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get => localRotationValue.eulerAngles; set => localRotationValue = Quaternion.Euler(value); }
         /// <summary>Only MultiplyPoint is used: it maps a world point into this transform's space.</summary>
         public Matrix4x4 worldToLocalMatrix => new Matrix4x4 { space = this };
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p) => Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale);
         public void Translate(Vector3 v) => Translate(v, Space.Self);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
         public void Translate(Vector3 v, Space space) => position += space == Space.Self ? rotation * v : v;
         public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
@@ -297,7 +266,6 @@ namespace UnityEngine
             if (space == Space.Self) localRotationValue = localRotationValue * Quaternion.Euler(euler);
             else rotation = Quaternion.Euler(euler) * rotation;
         }
-        public void LookAt(Transform target) { }
 
         public Transform Find(string path)
         {
@@ -309,7 +277,5 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) => Find(path);
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
     }
 }

@@ -7,29 +7,22 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-    public enum ForceMode2D { Force, Impulse }
+    public enum RigidbodyType2D { Dynamic, Kinematic }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, gravityScale = 1, mass = 1, drag;
+        public float angularVelocity, gravityScale = 1;
         public bool simulated = true, freezeRotation;
         public RigidbodyType2D bodyType;
         public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
-        public float rotation { get => transform.eulerAngles.z; set => transform.eulerAngles = new Vector3(0, 0, value); }
-        public void MovePosition(Vector2 p) => position = p;
-        public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1);
-        public void AddTorque(float torque) => angularVelocity += torque / mass;
     }
 
     public class Rigidbody : Component
     {
         public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Vector3 velocity;
-        public bool isKinematic, useGravity = true;
+        public bool isKinematic;
     }
 
     public class Collider2D : Behaviour
@@ -55,14 +48,6 @@ namespace UnityEngine
         internal override Vector2 Size => size;
     }
 
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius = 0.5f;
-        internal override Vector2 Size => new Vector2(radius * 2, radius * 2);
-    }
-
-    public class PolygonCollider2D : BoxCollider2D { }
-
     public class Collider : Behaviour
     {
         public bool isTrigger;
@@ -76,9 +61,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public Collider2D otherCollider { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit2D
@@ -86,9 +68,6 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
-        public Rigidbody2D rigidbody => collider?.attachedRigidbody;
-        public static implicit operator bool(RaycastHit2D h) => h.collider != null;
     }
 
     public struct RaycastHit
@@ -96,7 +75,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
     }
 
     public abstract class Joint2D : Behaviour
@@ -112,15 +90,8 @@ namespace UnityEngine
     public class DistanceJoint2D : Joint2D
     {
         public float distance = 1;
-        public bool maxDistanceOnly = true, autoConfigureDistance;
+        public bool maxDistanceOnly = true;
         internal override float Reach => distance;
-    }
-
-    public class SpringJoint2D : DistanceJoint2D { public float frequency, dampingRatio; }
-
-    public class HingeJoint2D : Joint2D
-    {
-        internal override float Reach => 0;
     }
 
     public static class Physics2D
@@ -241,11 +212,9 @@ namespace UnityEngine
             }
             return best;
         }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) => Raycast(origin, direction, distance);
 
         /// <summary>The collider under the point; of several, the one nearest the camera (least z), then the last made.</summary>
         public static Collider2D OverlapPoint(Vector2 point) => Colliders().Where(c => c.OverlapPoint(point)).Reverse().OrderBy(c => c.transform.position.z).FirstOrDefault();
-        public static Collider2D[] OverlapPointAll(Vector2 point) => Colliders().Where(c => c.OverlapPoint(point)).ToArray();
     }
 
     public static class Physics

@@ -13,10 +13,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float timeSinceLevelLoad => time;
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
-        public static int frameCount => Engine.frame;
         internal static void Clear() { deltaTime = unscaledDeltaTime = time = unscaledTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; }
         internal static void Advance()
         {
@@ -39,7 +37,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button == 0 && down && !wasDown;
         public static bool GetMouseButton(int button) => button == 0 && down;
         public static bool GetMouseButtonUp(int button) => button == 0 && !down && wasDown;
-        public static int touchCount => down || wasDown ? 1 : 0;
     }
 
     public static class Screen
@@ -50,13 +47,9 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
-        public Color backgroundColor;
         public RenderTexture targetTexture;
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
         public float aspect => (float)Screen.width / Screen.height;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
         public void Render() { }
         public Vector3 ScreenToWorldPoint(Vector3 p) => ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z));
         public Vector3 WorldToScreenPoint(Vector3 p) { Vector3 v = WorldToViewportPoint(p); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
@@ -83,12 +76,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Host.Print("log " + message);
-        public static void LogWarning(object message) => Host.Print("warning " + message);
         public static void LogError(object message) => Host.Print("error " + message);
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
         public static void DrawLine(Vector3 a, Vector3 b, Color c, float duration) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
 
     public static class Gizmos
@@ -123,16 +112,11 @@ namespace UnityEngine
         public static int NameToID(string name) => 0;
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, LinuxPlayer }
-
     public static class Application
     {
-        public static RuntimePlatform platform = RuntimePlatform.Android;
-        public static int targetFrameRate;
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
         /// <summary>The device stand-in: prints the address it would open, and opens nothing.</summary>
         public static void OpenURL(string url) => Host.Print("open " + url);
-        public static void Quit() => Host.Print("quit");
     }
 
     public static class PlayerPrefs
@@ -141,13 +125,7 @@ namespace UnityEngine
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static int GetInt(string key, int fallback = 0) => values.TryGetValue(key, out object v) && v is int i ? i : fallback;
         public static void SetInt(string key, int value) => values[key] = value;
-        public static float GetFloat(string key, float fallback = 0) => values.TryGetValue(key, out object v) && v is float f ? f : fallback;
-        public static void SetFloat(string key, float value) => values[key] = value;
-        public static string GetString(string key, string fallback = "") => values.TryGetValue(key, out object v) && v is string s ? s : fallback;
-        public static void SetString(string key, string value) => values[key] = value;
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
-        public static void Save() { }
         /// <summary>Host side: every saved pair, as the example's prefs command prints them.</summary>
         public static IEnumerable<KeyValuePair<string, object>> All => values;
     }
@@ -179,12 +157,11 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool isLoaded => true;
     }
 
     public static class SceneManager
@@ -211,8 +188,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) => listeners.Add(a);
-        public void RemoveListener(UnityAction a) => listeners.Remove(a);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
     }
 
@@ -220,8 +195,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0>
     {
         List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> a) => listeners.Add(a);
-        public void RemoveListener(UnityAction<T0> a) => listeners.Remove(a);
         public void Invoke(T0 v) { foreach (UnityAction<T0> a in listeners.ToList()) a(v); }
     }
 }
