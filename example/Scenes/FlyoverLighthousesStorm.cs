@@ -65,7 +65,7 @@ namespace Example
             for (int i = 0; i < 4; i++)
             {
                 GameObject p = Obj("point" + (i + 1), -6 + i * 4, -3);
-                p.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1);
+                Box(p, 1.5f, 1);
                 p.GetComponent<BoxCollider2D>().isTrigger = true;
                 Obj("spot", 0, 0, p.transform);
                 Obj("glow", 0, 0.5f, p.transform);
@@ -79,7 +79,7 @@ namespace Example
             plane.speed = 4;
             plane.lighthouse = Obj("lighthouse", 0, -0.5f, plane.transform);
             plane.lighthouse.AddComponent<Rigidbody2D>().isKinematic = true;
-            plane.lighthouse.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 1);
+            Box(plane.lighthouse, 0.5f, 1);
             LighthouseScript l = plane.lighthouse.AddComponent<LighthouseScript>();
             l.mg7 = mg7; l.plane = plane; l.bloom = bloom;
             // The drop button: its fill shows the cooldown; its sound (zz) is off until BScript turns it on.

@@ -163,11 +163,10 @@ namespace Example
                 o.SetActive(false);
             }
 
-            GameObject bar = new GameObject("speedBar", typeof(RectTransform));
+            GameObject bar = UI("speedBar");
             SpeedProgressBar speedBar = bar.AddComponent<SpeedProgressBar>();
             Serialized(speedBar, "progressBar", bar.AddComponent<Image>());
-            var blades = new GameObject("blades", typeof(RectTransform));
-            blades.transform.SetParent(bar.transform, false);
+            GameObject blades = UI("blades", 0, 0, bar.transform);
             Serialized(speedBar, "engineBlades", blades.transform);
 
             GameObject game = Obj("game");

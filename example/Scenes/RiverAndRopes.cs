@@ -42,9 +42,7 @@ namespace Example
             FreeParallax parallax = Obj("river", 0, 0, null, "parallax").AddComponent<FreeParallax>();
             parallax.Speed = 8;
             GameObject log = Host.Prefab(Obj("log", 0, 0, null, "Obstacle"));
-            BoxCollider2D logBox = log.AddComponent<BoxCollider2D>();
-            logBox.size = new Vector2(0.5f, 1);
-            logBox.isTrigger = true;
+            Box(log, 0.5f, 1, true);
             log.AddComponent<Obstacle>();
 
             Scene16minigame9 game = Obj("Scene16minigame9").AddComponent<Scene16minigame9>();
@@ -125,10 +123,8 @@ namespace Example
                 .When(a => a.GetBool("onPlatform"), "stand", "hang"));
             Scene17Actor dog = actor.AddComponent<Scene17Actor>();
             GameObject platform = Obj("platform", 2, -3.5f, null, "platform");
-            platform.AddComponent<BoxCollider2D>().size = new Vector2(6, 1);
-            var mushroom = Obj("mushroom", -4, -3.5f, null, "mushroom").AddComponent<BoxCollider2D>();
-            mushroom.size = new Vector2(4, 1);
-            mushroom.isTrigger = true;
+            Box(platform, 6, 1);
+            Box(Obj("mushroom", -4, -3.5f, null, "mushroom"), 4, 1, true);
             // Where a swipe starts and ends: left to top crosses the left rope, right to top the right one.
             Obj("left", -4, 0); Obj("top", 0, 2.5f); Obj("right", 4, 0);
 
