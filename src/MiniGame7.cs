@@ -50,6 +50,8 @@ public class MiniGame7 : MonoBehaviour
     }
     public void EndGame()
     {
+        // One verdict per game.
+        if (minigameEnd) return;
         // The game is won once pointsToSpawn has been counted down to zero or below.
         if (pointsToSpawn <= 0)
         {

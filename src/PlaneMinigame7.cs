@@ -47,7 +47,10 @@ public class PlaneMinigame7 : MonoBehaviour
             MiniGame7 mg7 = lighthouse.GetComponent<LighthouseScript>().mg7;
             lighthouse = next;
             mg7.LightHouseCounter++;
-            mg7.EndGame();
+            // The drop that spends the limit is judged once it has had its fall, by the end of the
+            // cooldown.
+            if (mg7.LightHouseCounter == mg7.lightHouseLimit)
+                mg7.Invoke("EndGame", coolDownPeriodInSeconds);
         }
     }
 

@@ -52,6 +52,8 @@ public class RockHitDefect : Defect
             AudioController.PlaySound("hammer" + Random.Range(1, 3).ToString());
             // Sprites vanish at once, and the object goes 0.2 s later.
             DOVirtual.DelayedCall(0.2f, DestroyInjury);
+            // With the collider off, no further taps can pick this rock.
+            GetComponent<Collider2D>().enabled = false;
             spriteRendererInjure.sprite = null;
             spriteRendererCasing.sprite = null;
         }

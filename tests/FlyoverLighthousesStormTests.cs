@@ -60,9 +60,34 @@ namespace Tests
             var play = new Play("Scene7minigame", hard: true).Do("wait 1");
             float[] lit = Lit();
             for (int i = 0; i < 5; i++) DropWhere(play, px => lit.All(x => Math.Abs(px - x) > 1.5f));
-            play.Do("wait 2", "prefs");
+            play.Do("wait 5", "prefs");
             play.Saw("scene Scene7minigame", "audio prm-37", "scene Scene7minigame");
             Assert.Equal(-1, play.Index("pref LevelComplite"));
+        }
+
+        [Fact]
+        public void InHardModeTheDropThatSpendsTheLimitIsJudgedOnceItHasLanded()
+        {
+            var play = new Play("Scene7minigame", hard: true).Do("wait 1");
+            float[] lit = Lit();
+            for (int i = 0; i < 2; i++) DropWhere(play, px => lit.All(x => Math.Abs(px - x) > 1.5f));
+            foreach (float x in lit) DropOn(play, x);
+            play.Do("wait 4", "prefs");
+            play.Saw("audio prm-38", "scene Scene14map", "pref 3 1");
+            Assert.Equal(-1, play.Index("audio prm-37"));
+            Assert.Single(play.Lines, l => l.Contains("audio prm-38"));
+        }
+
+        [Fact]
+        public void InHardModeALastDropThatLeavesPointsOpenLosesOnce()
+        {
+            var play = new Play("Scene7minigame", hard: true).Do("wait 1");
+            float[] lit = Lit();
+            for (int i = 0; i < 4; i++) DropWhere(play, px => lit.All(x => Math.Abs(px - x) > 1.5f));
+            DropOn(play, lit[0]);
+            play.Do("wait 5");
+            play.Saw("audio prm-37", "scene Scene7minigame");
+            Assert.Single(play.Lines, l => l.Contains("audio prm-37"));
         }
 
         [Fact]

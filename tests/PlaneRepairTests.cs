@@ -53,6 +53,14 @@ namespace Tests
         }
 
         [Fact]
+        public void FastHammeringMendsTheRockOnce()
+        {
+            var play = new Play("Scene9minigame").Do("wait 3", "click hammer", "wait 2.7");
+            for (int i = 0; i < 12; i++) play.Do("tap rockDefect(Clone)", "wait 0.15");
+            Assert.Single(play.Lines, l => l.Contains("audio PUZZLE_Success"));
+        }
+
+        [Fact]
         public void TutorialToolsOpenInTurnWrongTapsDoNothingAndItsDamageNeverCounts()
         {
             var play = new Play("Scene9minigame").Do("wait 1.5", "click hammer");

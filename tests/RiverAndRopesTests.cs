@@ -73,6 +73,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ACutNearTheFarEndOfTheSwingStillLandsOnThePlatform()
+        {
+            var play = new Play("Scene17minigame11").Do("wait 3", "swipe left top", "wait 1.8", "swipe right vine", "wait 3");
+            Assert.Equal(0, Ropes());
+            play.Saw("audio prm-76");
+        }
+
+        [Fact]
         public void AMushroomLandingBringsRomeoBackOnNewRopes()
         {
             var play = new Play("Scene17minigame11").Do("wait 3").Do(ToMushroom);

@@ -18,6 +18,14 @@ namespace Example
             return go;
         }
 
+        /// <summary>A tool button, tagged with its tool, that hands itself to ToolsController.ChooseTool.</summary>
+        static GameObject ToolButton(string tool, ToolsController kit)
+        {
+            GameObject go = Obj(tool, 0, 0, null, tool);
+            go.AddComponent<Button>().onClick.AddListener(() => kit.ChooseTool(go));
+            return go;
+        }
+
         static ParticleSystem Emitter(string name, Transform parent = null) => Obj(name, 0, 0, parent).AddComponent<ParticleSystem>();
 
         /// <summary>Backdrops shown by the scripts, each with its sound when one is named.</summary>
@@ -60,7 +68,7 @@ namespace Example
             PauseAndRestart();
             MainCamera(5);
             ToolsController kit = Obj("tools").AddComponent<ToolsController>();
-            GameObject knife = UIButton("knife", () => kit.currentTool = tools.knife);
+            GameObject knife = ToolButton("knife", kit);
             knife.SetActive(false);
             Scene12Controller c = Obj("Scene12Controller").AddComponent<Scene12Controller>();
             c.toolChooser = kit;
@@ -136,8 +144,8 @@ namespace Example
             PauseAndRestart();
             MainCamera(5);
             ToolsController kit = Obj("tools").AddComponent<ToolsController>();
-            UIButton("knife", () => kit.currentTool = tools.knife);
-            UIButton("maul", () => kit.currentTool = tools.mault);
+            ToolButton("knife", kit);
+            ToolButton("maul", kit);
             Obj("InputManager").AddComponent<InputManager>();
             MaskCameraGame11 mask = Obj("MaskCameraGame11").AddComponent<MaskCameraGame11>();
             mask.knifeParticles.Add(Emitter("chips"));

@@ -112,7 +112,8 @@ namespace Example
         {
             PauseAndRestart();
             MainCamera(5);
-            // Romeo hangs from two ropes; straight below is the platform, to the left the mushroom.
+            // Romeo hangs from two ropes; straight below is the platform, to the left the mushroom, which stands
+            // half a unit higher over the platform's end: every fall from the swing lands on one of them.
             GameObject actor = Obj("actor");
             actor.AddComponent<Rigidbody2D>();
             actor.AddComponent<BoxCollider2D>();
@@ -122,9 +123,9 @@ namespace Example
                 .OnTrigger("fly", "fly").OnTrigger("down", "down").OnTrigger("talk", "talk").OnTrigger("walk", "walk")
                 .When(a => a.GetBool("onPlatform"), "stand", "hang"));
             Scene17Actor dog = actor.AddComponent<Scene17Actor>();
-            GameObject platform = Obj("platform", 2, -3.5f, null, "platform");
-            Box(platform, 6, 1);
-            Box(Obj("mushroom", -4, -3.5f, null, "mushroom"), 4, 1, true);
+            GameObject platform = Obj("platform", 3.5f, -3.5f, null, "platform");
+            Box(platform, 11, 1);
+            Box(Obj("mushroom", -5, -3, null, "mushroom"), 8, 1, true);
             // Where a swipe starts and ends: left to top crosses the left rope, right to top the right one.
             Obj("left", -4, 0); Obj("top", 0, 2.5f); Obj("right", 4, 0);
 
