@@ -36,9 +36,9 @@ namespace Example
 
         // ---- helpers ----
 
-        public static GameObject Obj(string name, float x = 0, float y = 0, Transform parent = null, string tag = null)
+        public static GameObject Obj(string name, float x = 0, float y = 0, Transform parent = null, string tag = null, params Type[] types)
         {
-            var go = new GameObject(name);
+            var go = new GameObject(name, types);
             if (parent != null) go.transform.SetParent(parent, false);
             go.transform.localPosition = new Vector3(x, y, 0);
             if (tag != null) go.tag = tag;
@@ -46,13 +46,16 @@ namespace Example
         }
 
         /// <summary>A UI object: its transform is a RectTransform.</summary>
-        public static GameObject UI(string name, float x = 0, float y = 0, Transform parent = null, string tag = null)
+        public static GameObject UI(string name, float x = 0, float y = 0, Transform parent = null, string tag = null) =>
+            Obj(name, x, y, parent, tag, typeof(RectTransform));
+
+        /// <summary>A particle system on an object of its own: it plays from the start unless told not to, at the given rate.</summary>
+        public static ParticleSystem Particles(string name, Transform parent = null, bool playing = true, float rate = 10)
         {
-            var go = new GameObject(name, typeof(RectTransform));
-            if (parent != null) go.transform.SetParent(parent, false);
-            go.transform.localPosition = new Vector3(x, y, 0);
-            if (tag != null) go.tag = tag;
-            return go;
+            ParticleSystem p = Obj(name, 0, 0, parent).AddComponent<ParticleSystem>();
+            p.playOnAwake = playing;
+            p.emissionRate = rate;
+            return p;
         }
 
         /// <summary>The box that touches and physics find the object by.</summary>

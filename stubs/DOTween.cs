@@ -64,15 +64,6 @@ namespace DG.Tweening
             Render(doneLoops == 0 ? total : total - duration * doneLoops, doneLoops); // an infinite duration stays at the start
             return false;
         }
-
-        /// <summary>Jumps to the end of the last loop (the current one when endless) and calls OnComplete.</summary>
-        internal void Complete()
-        {
-            if (!started) { started = true; Startup(); }
-            Render(duration, loops < 0 ? doneLoops : loops - 1);
-            onStepComplete?.Invoke();
-            onComplete?.Invoke();
-        }
     }
 
     /// <summary>A tween of one value: setup runs when it starts, captures the start value and returns the setter of the eased progress.</summary>
@@ -231,13 +222,12 @@ namespace DG.Tweening
             finally { active.RemoveAll(t => !t.alive); }
         }
 
-        static int KillWhere(Func<Tween, bool> match, bool complete)
+        static int KillWhere(Func<Tween, bool> match)
         {
             var hit = new List<Tween>();
             foreach (var list in new[] { active, pending })
                 foreach (var t in list) if (t.alive && match(t)) { t.alive = false; hit.Add(t); }
             pending.RemoveAll(t => !t.alive);
-            if (complete) foreach (var t in hit) t.Complete();
             return hit.Count;
         }
 
@@ -245,20 +235,20 @@ namespace DG.Tweening
         public static int Kill(object targetOrId, bool complete = false)
         {
             if (targetOrId == null) return 0;
-            return KillWhere(t => Equals(t.id, targetOrId) || ReferenceEquals(t.target, targetOrId), complete);
+            return KillWhere(t => Equals(t.id, targetOrId) || ReferenceEquals(t.target, targetOrId));
         }
 
-        internal static int KillTarget(object target, bool complete) =>
-            target == null ? 0 : KillWhere(t => ReferenceEquals(t.target, target), complete);
+        internal static int KillTarget(object target) =>
+            target == null ? 0 : KillWhere(t => ReferenceEquals(t.target, target));
 
-        public static int KillAll(bool complete = false) => KillWhere(t => true, complete);
+        public static int KillAll(bool complete = false) => KillWhere(t => true);
 
         /// <summary>Whether a tween with this id or target is alive.</summary>
         public static bool IsTweening(object targetOrId) =>
             active.Concat(pending).Any(t => t.alive && (Equals(t.id, targetOrId) || ReferenceEquals(t.target, targetOrId)));
 
         /// <summary>Kills every tween without completing it (DOTween's pools and settings are not kept here).</summary>
-        public static void Clear(bool destroy = false) { KillWhere(t => true, false); }
+        public static void Clear(bool destroy = false) { KillWhere(t => true); }
 
         public static Sequence Sequence() => Add(new Sequence());
 
@@ -434,7 +424,7 @@ namespace DG.Tweening
         }
 
         /// <summary>Kills the tweens whose target is this component.</summary>
-        public static int DOKill(this Component target, bool complete = false) => DOTween.KillTarget(target, complete);
+        public static int DOKill(this Component target, bool complete = false) => DOTween.KillTarget(target);
 
         // Camera, renderers, UI
         public static Tweener DOOrthoSize(this Camera c, float endValue, float duration) =>

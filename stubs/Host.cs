@@ -49,7 +49,6 @@ namespace UnityEngine
             Input.Clear();
             PlayerPrefs.DeleteAll();
             Physics2D.Clear();
-            AudioListener.pause = false;
             Screen.width = screenWidth;
             Screen.height = screenHeight;
             Reset?.Invoke();

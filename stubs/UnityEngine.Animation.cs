@@ -1,6 +1,7 @@
-// Plain stand-in for the Unity engine's Animator: it records the parameters that scripts set, and its current
-// state follows them as the host's map (AnimatorMap) says: the states, their clip lengths, the state a one-shot
-// clip returns to, the animation events its clips call and the offset a clip moves its object by.
+// Plain stand-in for the Unity engine's Animator (with AnimationClip, AnimatorClipInfo, AnimatorStateInfo): it
+// records the parameters that scripts set, and its current state follows them as the host's map (AnimatorMap)
+// says: the states, their clip lengths, the state a one-shot clip returns to, the animation events its clips call
+// and the offset a clip moves its object by.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,7 +71,6 @@ namespace UnityEngine
     {
         internal string state;
         public float length { get; internal set; }
-        public float normalizedTime { get; internal set; }
         public bool IsName(string name) => name == state || name.EndsWith("." + state);
     }
 
@@ -97,7 +97,7 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             Begin();
-            return new AnimatorStateInfo { state = state, length = Current.length, normalizedTime = Current.length > 0 ? stateTime / Current.length : 0 };
+            return new AnimatorStateInfo { state = state, length = Current.length };
         }
 
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer)

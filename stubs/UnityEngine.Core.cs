@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine's object model and player loop: Object, GameObject, Component,
-// Behaviour, MonoBehaviour, Transform, coroutines, Invoke, Destroy, Instantiate, messages by name.
+// Behaviour, MonoBehaviour, Transform, Space, coroutines (Coroutine, YieldInstruction, WaitForSeconds,
+// WaitForEndOfFrame), Invoke, Destroy, Instantiate, messages by name (SendMessageOptions).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -169,12 +170,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string method) => StartCoroutine(method, null);
-        public Coroutine StartCoroutine(string method, object value)
-        {
-            MethodInfo m = Engine.Find(GetType(), method, value == null ? 0 : 1);
-            return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), method);
-        }
+        public Coroutine StartCoroutine(string method) => Engine.StartCoroutine(this, (IEnumerator)Engine.Find(GetType(), method, 0).Invoke(this, null), method);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.owner == this && c.Contains(routine));
         public void StopCoroutine(string method) => Engine.StopCoroutines(c => c.owner == this && c.method == method);
         public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
@@ -260,7 +256,6 @@ namespace UnityEngine
         public void Translate(Vector3 v) => Translate(v, Space.Self);
         public void Translate(Vector3 v, Space space) => position += space == Space.Self ? rotation * v : v;
         public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
         public void Rotate(Vector3 euler, Space space)
         {
             if (space == Space.Self) localRotationValue = localRotationValue * Quaternion.Euler(euler);

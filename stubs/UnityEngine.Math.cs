@@ -1,4 +1,5 @@
-// Plain stand-in for the Unity engine's value types and maths (Vector2/3, Quaternion, Color, Mathf, Random, Rect, Bounds).
+// Plain stand-in for the Unity engine's value types and maths (Vector2/3, Matrix4x4, Quaternion, Color, Color32, Mathf,
+// Random, Rect, Bounds).
 using System;
 
 namespace UnityEngine
@@ -148,23 +149,23 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI, Infinity = float.PositiveInfinity;
+        public const float Infinity = float.PositiveInfinity;
+        internal const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
         public static float Abs(float f) => Math.Abs(f);
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
-        public static float Sin(float f) => (float)Math.Sin(f);
-        public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Asin(float f) => (float)Math.Asin(f);
-        public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static float Sign(float f) => f >= 0 ? 1 : -1;
-        public static float Min(float a, float b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
-        public static float Floor(float f) => (float)Math.Floor(f);
-        public static float Round(float f) => (float)Math.Round(f);
+        internal static float Sqrt(float f) => (float)Math.Sqrt(f);
+        internal static float Sin(float f) => (float)Math.Sin(f);
+        internal static float Cos(float f) => (float)Math.Cos(f);
+        internal static float Asin(float f) => (float)Math.Asin(f);
+        internal static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+        internal static float Sign(float f) => f >= 0 ? 1 : -1;
+        internal static float Min(float a, float b) => a < b ? a : b;
+        internal static float Max(float a, float b) => a > b ? a : b;
+        internal static float Floor(float f) => (float)Math.Floor(f);
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-        public static float Clamp(float v, float a, float b) => v < a ? a : v > b ? b : v;
-        public static float Clamp01(float v) => Clamp(v, 0, 1);
+        internal static float Clamp(float v, float a, float b) => v < a ? a : v > b ? b : v;
+        internal static float Clamp01(float v) => Clamp(v, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float Repeat(float t, float l) => Clamp(t - Floor(t / l) * l, 0, l);
+        internal static float Repeat(float t, float l) => Clamp(t - Floor(t / l) * l, 0, l);
     }
 
     public static class Random

@@ -1,5 +1,8 @@
-// Plain stand-in for the Unity engine's audio, renderers, sprites, textures, materials and particles: nothing is
-// drawn or heard; AudioSource.Play prints what would be heard ("audio <clip> <length>s").
+// Plain stand-in for the Unity engine's audio (AudioClip, AudioSource), renderers (Renderer, SpriteRenderer,
+// MeshRenderer, LineRenderer, TrailRenderer), Animation, Material, textures (Texture, TextureFormat, Texture2D,
+// RenderTexture), Sprite, ParticleSystem, CanvasGroup, RectTransform and UnityEngine.UI (Graphic, MaskableGraphic,
+// Image, Selectable, Button, Slider): nothing is drawn or heard; AudioSource.Play prints what would be heard
+// ("audio <clip> <length>s").
 using System;
 using System.Globalization;
 
@@ -12,15 +15,10 @@ namespace UnityEngine
         public static AudioClip Create(string name, float seconds) => new AudioClip { name = name, length = seconds };
     }
 
-    public static class AudioListener
-    {
-        public static bool pause;
-    }
-
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1, time;
+        public float volume = 1, time;
         public bool loop, mute, playOnAwake;
         bool playing, paused;
         public bool isPlaying => playing && !paused;
@@ -39,8 +37,8 @@ namespace UnityEngine
 
         internal override void Tick()
         {
-            if (!isPlaying || AudioListener.pause || clip == null) return;
-            time += Time.unscaledDeltaTime * pitch;
+            if (!isPlaying || clip == null) return;
+            time += Time.unscaledDeltaTime;
             if (time < clip.length) return;
             if (loop) time -= clip.length; else { playing = false; time = 0; }
         }
@@ -50,7 +48,17 @@ namespace UnityEngine
     {
         public Material material = new Material();
         public int sortingOrder, sortingLayerID;
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
+        /// <summary>Seen when enabled, active, and its bounds fall partly inside Camera.main's view, in front of it.</summary>
+        public bool isVisible
+        {
+            get
+            {
+                Camera cam = Camera.main;
+                if (!enabled || !gameObject.activeInHierarchy || cam == null) return false;
+                Vector3 min = cam.WorldToViewportPoint(bounds.min), max = cam.WorldToViewportPoint(bounds.max);
+                return max.x >= 0 && min.x <= 1 && max.y >= 0 && min.y <= 1 && max.z > 0;
+            }
+        }
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
 
@@ -112,11 +120,9 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, name = "sprite" };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = "sprite" };
         /// <summary>Host side: a blank placeholder sprite.</summary>
-        public static Sprite Blank(string name) => new Sprite { name = name, rect = new Rect(0, 0, 100, 100) };
+        public static Sprite Blank(string name) => new Sprite { name = name };
     }
 
     /// <summary>Keeps whether it plays and its emission rate; no particles are made.</summary>
@@ -139,10 +145,10 @@ namespace UnityEngine
 
         public struct MinMaxCurve
         {
-            public float constantMin, constantMax;
+            public float constantMax;
             /// <summary>As in Unity, the same value as constantMax.</summary>
             public float constant { get => constantMax; set => constantMax = value; }
-            public MinMaxCurve(float value) { constant = constantMin = constantMax = value; }
+            public MinMaxCurve(float value) { constantMax = value; }
             public static implicit operator MinMaxCurve(float value) => new MinMaxCurve(value);
         }
 
@@ -195,21 +201,7 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        [Serializable] public class SliderEvent : Events.UnityEvent<float> { }
         float current;
-        public float minValue = 0, maxValue = 1;
-        public bool wholeNumbers;
-        public SliderEvent onValueChanged = new SliderEvent();
-        public float value
-        {
-            get => current;
-            set
-            {
-                float v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
-                if (v == current) return;
-                current = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public float value { get => current; set => current = Mathf.Clamp01(value); }
     }
 }

@@ -1,6 +1,8 @@
-// Plain stand-in for the Unity engine's physics: colliders are axis-aligned boxes; overlaps that begin send
-// OnTriggerEnter2D / OnCollisionEnter2D / OnTriggerEnter to both objects; bodies fall under gravity; joints hold
-// their body within reach of the anchor; raycasts and point queries test the same boxes.
+// Plain stand-in for the Unity engine's physics (Rigidbody2D, RigidbodyType2D, Rigidbody, Collider2D,
+// BoxCollider2D, Collider, BoxCollider, Collision2D, RaycastHit2D, RaycastHit, Joint2D, DistanceJoint2D, Physics2D,
+// Physics): colliders are axis-aligned boxes; overlaps that begin send OnTriggerEnter2D / OnCollisionEnter2D /
+// OnTriggerEnter to both objects; bodies fall under gravity; joints hold their body within reach of the anchor;
+// raycasts and point queries test the same boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,8 +14,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, gravityScale = 1;
-        public bool simulated = true, freezeRotation;
+        public float gravityScale = 1;
         public RigidbodyType2D bodyType;
         public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
@@ -60,20 +61,17 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
     }
 
@@ -108,13 +106,12 @@ namespace UnityEngine
         {
             foreach (Rigidbody2D b in Engine.Active<Rigidbody2D>())
             {
-                if (b.bodyType != RigidbodyType2D.Dynamic || !b.simulated) continue;
+                if (b.bodyType != RigidbodyType2D.Dynamic) continue;
                 b.velocity += gravity * b.gravityScale * dt;
                 Collider2D own = b.GetComponent<Collider2D>();
                 float bottom = own != null ? own.bounds.min.y : 0;
                 b.transform.position += (Vector3)(b.velocity * dt);
                 if (own != null) Land(b, own, bottom);
-                if (!b.freezeRotation) b.transform.Rotate(0, 0, b.angularVelocity * dt);
             }
             // A joint holds whichever of its two bodies is dynamic within reach of the other's anchor.
             foreach (Joint2D j in Engine.Active<Joint2D>().Where(j => j.enabled))
@@ -161,8 +158,8 @@ namespace UnityEngine
                 if (a.isTrigger || b.isTrigger) { a.gameObject.SendMessage("OnTriggerEnter2D", b, SendMessageOptions.DontRequireReceiver); b.gameObject.SendMessage("OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver); }
                 else
                 {
-                    a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a }, SendMessageOptions.DontRequireReceiver);
-                    b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b }, SendMessageOptions.DontRequireReceiver);
+                    a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = b }, SendMessageOptions.DontRequireReceiver);
+                    b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = a }, SendMessageOptions.DontRequireReceiver);
                 }
             }
             touching2D.Clear();
@@ -208,7 +205,7 @@ namespace UnityEngine
             foreach (Collider2D c in Colliders())
             {
                 float d = Cast(c.bounds, origin, direction, distance, false);
-                if (d >= 0 && d < bestD) { bestD = d; best = new RaycastHit2D { collider = c, distance = d, point = origin + direction * d }; }
+                if (d >= 0 && d < bestD) { bestD = d; best = new RaycastHit2D { collider = c, distance = d }; }
             }
             return best;
         }
@@ -229,7 +226,7 @@ namespace UnityEngine
                 Bounds b = c.bounds;
                 if (b.size.z == 0) b.size = new Vector3(b.size.x, b.size.y, 1e-3f);
                 float d = Physics2D.Cast(b, ray.origin, ray.direction, distance, true);
-                if (d >= 0 && d < bestD) { bestD = d; hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) }; }
+                if (d >= 0 && d < bestD) { bestD = d; hit = new RaycastHit { collider = c, distance = d }; }
             }
             return hit.collider != null;
         }

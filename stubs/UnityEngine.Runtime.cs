@@ -1,5 +1,8 @@
-// Plain stand-in for the Unity engine's runtime services: Time, Input, Screen, Camera, Debug, Application,
-// PlayerPrefs, Resources, SceneManager, Gizmos and the inspector attributes.
+// Plain stand-in for the Unity engine's runtime services: Time, Input, Screen, Camera, Ray, Debug, Gizmos, the
+// Android device's Java bridge (AndroidJavaObject, AndroidJavaClass), SortingLayer, Application, PlayerPrefs,
+// Resources, the inspector attributes (SerializeField, HideInInspector, Tooltip, Header, Range, ExecuteInEditMode,
+// RequireComponent), UnityEngine.SceneManagement (Scene, SceneManager, LoadSceneMode) and UnityEngine.Events
+// (UnityAction, UnityEvent).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,13 +73,12 @@ namespace UnityEngine
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float d) => origin + direction * d;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Host.Print("log " + message);
-        public static void LogError(object message) => Host.Print("error " + message);
+        internal static void LogError(object message) => Host.Print("error " + message);
         public static void DrawLine(Vector3 a, Vector3 b, Color c, float duration) { }
     }
 
@@ -125,7 +127,7 @@ namespace UnityEngine
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static int GetInt(string key, int fallback = 0) => values.TryGetValue(key, out object v) && v is int i ? i : fallback;
         public static void SetInt(string key, int value) => values[key] = value;
-        public static void DeleteAll() => values.Clear();
+        internal static void DeleteAll() => values.Clear();
         /// <summary>Host side: every saved pair, as the example's prefs command prints them.</summary>
         public static IEnumerable<KeyValuePair<string, object>> All => values;
     }
@@ -133,7 +135,7 @@ namespace UnityEngine
     /// <summary>The project's resources: what the host registers by path, and for any other sound path a blank clip named after it.</summary>
     public static class Resources
     {
-        public static readonly Dictionary<string, Object> Registered = new Dictionary<string, Object>();
+        internal static readonly Dictionary<string, Object> Registered = new Dictionary<string, Object>();
         public static Object Load(string path)
         {
             if (Registered.TryGetValue(path, out Object o)) return o;
@@ -180,7 +182,6 @@ namespace UnityEngine.SceneManagement
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 a);
     public delegate void UnityAction<T0, T1>(T0 a, T1 b);
 
     [Serializable]
@@ -189,12 +190,5 @@ namespace UnityEngine.Events
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) => listeners.Add(a);
         public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0>
-    {
-        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void Invoke(T0 v) { foreach (UnityAction<T0> a in listeners.ToList()) a(v); }
     }
 }

@@ -35,10 +35,11 @@ namespace Tests
         [Fact]
         public void DroppingALighthouseOnEachLitPointWinsTheLighthouses()
         {
-            var play = new Play("Scene7minigame").Do("wait 1");
+            // Won once before: the count under "3" goes up.
+            var play = new Play("Scene7minigame").Do("pref 3 1", "wait 1");
             foreach (float x in Lit()) DropOn(play, x);
             play.Do("wait 4", "prefs");
-            play.Saw("audio prm-38", "scene Scene14map", "pref 3 1", "pref LevelComplite 3");
+            play.Saw("audio prm-38", "scene Scene14map", "pref 3 2", "pref LevelComplite 3");
         }
 
         [Fact]

@@ -29,17 +29,6 @@ namespace Tests
         }
 
         [Fact]
-        public void AChapterFinishedTwiceStaysOpen()
-        {
-            var play = new Play("Scene14map");
-            foreach (int n in new[] { 1, 2, 2, 3 }) GameManager.Instance.SaveGameProgress(n);
-            play.Do("wait 1.2");
-            Assert.True(Usable("level2"));
-            Assert.Equal(4, Shown(2));
-            Assert.Equal(4, Shown(3));
-        }
-
-        [Fact]
         public void CloudsDriftBackAndForthWavesRunEverySevenSecondsRipplesJitter()
         {
             var play = new Play("Scene14map").Do("wait 0.1");
@@ -115,14 +104,6 @@ namespace Tests
         }
 
         [Fact]
-        public void BackgroundSoundsPlayAtAQuarterVolume()
-        {
-            var play = new Play("Scene14map").Do("wait 0.1", "send sea PlaySound");
-            play.Saw("audio seaSound");
-            Assert.Equal(0.25f, AudioController.GetMusicSrc().volume);
-        }
-
-        [Fact]
         public void TheCompanionAppButtonOpensTheStorePage()
         {
             new Play("Scene14map").Do("wait 0.1", "click appButton")
@@ -143,18 +124,16 @@ namespace Tests
         }
 
         [Fact]
-        public void TheSceneHelpersMoveTurnFlyOutFollowEmitCountAndLoad()
+        public void TheSceneHelpersMoveTurnFlyOutFollowAndCount()
         {
             var play = new Play("Scene14map").Do("wait 1.1");
             Assert.True(Get("hand").GetComponent<Animation>().isPlaying);
-            play.Do("wait 0.9", "send balloon OnDrawGizmosSelected");
+            play.Do("wait 0.9");
             Assert.Equal(-5.8f, At("balloon").x, 2);
             Assert.Equal(1.1f, At("balloon").y, 2);
             Assert.InRange((Get("windmill").transform.eulerAngles.z + 360) % 360, 269, 271);
             foreach (string line in new[] { "line", "rope" })
                 Assert.True(Vector3.Distance(At("balloon") - At(line), Get(line).GetComponent<LineRenderer>().GetPosition(1)) < 0.01f);
-            Get("waterfall1").GetComponent<ParticleEmissionChanger>().SetEmissionRate(3);
-            Assert.Equal(6, Get("waterfall1").GetComponent<ParticleSystem>().emission.rateOverTime.constant);
             Assert.Equal(58, Get("timer").GetComponent<SimpleTimer>().GetCurrentTime(), 1);
             play.Do("send timer PauseTimer", "wait 1.1");
             Assert.Equal(58, Get("timer").GetComponent<SimpleTimer>().GetCurrentTime(), 1);

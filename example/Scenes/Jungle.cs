@@ -1,7 +1,6 @@
 // Jobs 14-16: the jungle walk (Scene18minigame12walk), the jungle clearing (Scene18minigame12scratch) and the
 // dust erasing (EraserMiniGame11, a scene of its own).
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -25,8 +24,6 @@ namespace Example
             go.AddComponent<Button>().onClick.AddListener(() => kit.ChooseTool(go));
             return go;
         }
-
-        static ParticleSystem Emitter(string name, Transform parent = null) => Obj(name, 0, 0, parent).AddComponent<ParticleSystem>();
 
         /// <summary>Backdrops shown by the scripts, each with its sound when one is named.</summary>
         static List<GameObject> Backdrops(int count, string sound = null)
@@ -113,8 +110,8 @@ namespace Example
                         o.name = "brick" + (i - lians + 1);
                         Brick brick = o.AddComponent<Brick>();
                         brick.obstacleCountToOn = n - i;
-                        brick.cloud = Emitter("cloud", o.transform);
-                        brick.cloud2 = Emitter("cloud2", o.transform);
+                        brick.cloud = Particles("cloud", o.transform);
+                        brick.cloud2 = Particles("cloud2", o.transform);
                         brick.hit = Obj("crack", 0, 0, o.transform).AddComponent<SpriteRenderer>();
                         brick.hit.enabled = false;
                         brick.brickParts = new[] { Obj("part1", -0.2f, 0, o.transform).transform, Obj("part2", 0.2f, 0, o.transform).transform };
@@ -129,8 +126,8 @@ namespace Example
                         o.AddComponent<SpriteRenderer>();
                         pile.parts = new GameObject[4];
                         for (int k = 0; k < 4; k++) pile.parts[k] = Obj("stone" + k, 0, 0, o.transform).AddComponent<SpriteRenderer>().gameObject;
-                        pile.rocks1 = Emitter("rocks1", o.transform);
-                        pile.rocks2 = new[] { Emitter("rocks2", o.transform), Emitter("rocks3", o.transform) };
+                        pile.rocks1 = Particles("rocks1", o.transform);
+                        pile.rocks2 = new[] { Particles("rocks2", o.transform), Particles("rocks3", o.transform) };
                         Box(o, 1, 1).enabled = false;
                     }
                 }
@@ -148,8 +145,8 @@ namespace Example
             ToolButton("maul", kit);
             Obj("InputManager").AddComponent<InputManager>();
             MaskCameraGame11 mask = Obj("MaskCameraGame11").AddComponent<MaskCameraGame11>();
-            mask.knifeParticles.Add(Emitter("chips"));
-            mask.maulParticles.Add(Emitter("crumbs"));
+            mask.knifeParticles.Add(Particles("chips"));
+            mask.maulParticles.Add(Particles("crumbs"));
             Obj("CleaningGame11").AddComponent<CleaningGame11>().toolsController = kit;
             Eraser game = Obj("EraserMiniGame11").AddComponent<Eraser>();
             game.paintMaterial = new Material();
@@ -175,7 +172,7 @@ namespace Example
                 stages.Add(data);
                 mask.coralColiders.Add(checks);
             }
-            typeof(Eraser).GetField("_topObject", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, stages);
+            Serialized(game, "_topObject", stages);
         }
     }
 }

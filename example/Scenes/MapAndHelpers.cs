@@ -1,5 +1,5 @@
 // Scene14map, the map (job 17), and what jobs 21 to 23 need: the companion app button, the screen fit, and the scene helpers (a drifting balloon on two lines, a turning windmill, a title that flies out,
-// a waterfall's spray, a timer, the sea's ambience, a collider gizmo).
+// a timer, a collider gizmo).
 using System.Collections.Generic;
 using OBTAVEL_Prototype;
 using UnityEngine;
@@ -55,11 +55,6 @@ namespace Example
             animation.waves = Row("wave", 6, -8, -4, 3);
             animation.ripples = Row("ripple", 2, -3, -3, 5);
             animation.waterfalls = Row("waterfall", 2, 2, 2, 3);
-            foreach (Transform waterfall in animation.waterfalls)
-            {
-                waterfall.gameObject.AddComponent<ParticleSystem>();
-                waterfall.gameObject.AddComponent<ParticleEmissionChanger>().multiplier = 2;
-            }
 
             GameObject app = UI("appButton", 8, -4.5f);
             app.AddComponent<Button>().onClick.AddListener(app.AddComponent<LounchApp>().Press);
@@ -87,7 +82,6 @@ namespace Example
             Animated(title, new AnimatorMap().Add("flyOut", 1, "shown", default, (1f, "FlyOutEnded")).Add("shown"));
             title.AddComponent<SOMobileFXFlyOutGUI>().animatedObject = hand;
             Obj("timer").AddComponent<SimpleTimer>();
-            Obj("sea", 0, -4).AddComponent<BackgroundSoundsChooser>().soundName = "seaSound";
         }
     }
 }

@@ -190,9 +190,10 @@ namespace Example
             At(tree, 8, 0, 30);
             Serialized(tree.AddComponent<ShowSpriteByDistance>(), "activeSegmentZ", new Vector2(20, 40));
 
+            // The storm clouds hang in the sky that the camera sees from maxHeight, before the plane is pushed down.
             for (int i = 1; i <= 2; i++)
             {
-                CloudController cloud = Obj("cloud" + i, i == 1 ? -6 : 6, 110).AddComponent<CloudController>();
+                CloudController cloud = Obj("cloud" + i, i == 1 ? -6 : 6, 104).AddComponent<CloudController>();
                 cloud.mainRendere = cloud.gameObject.AddComponent<SpriteRenderer>();
                 cloud.lighting1 = Obj("lightning1", -1, -1, cloud.transform).transform;
                 cloud.lighting2 = Obj("lightning2", 1, -1, cloud.transform).transform;

@@ -9,15 +9,6 @@ namespace Example
 {
     public static partial class Builders
     {
-        /// <summary>A UI object: a RectTransform at the given place.</summary>
-        public static ParticleSystem Particles(string name, Transform parent, float rate = 10)
-        {
-            ParticleSystem p = Obj(name, 0, 0, parent).AddComponent<ParticleSystem>();
-            p.playOnAwake = false;
-            p.emissionRate = rate;
-            return p;
-        }
-
         static Sprite[] Blanks(string name) => Enumerable.Range(0, 5).Select(i => Sprite.Blank(name + i)).ToArray();
 
         /// <summary>The screw and the landing gear: armed by StartAction, mended with the wrench.</summary>
@@ -29,8 +20,8 @@ namespace Example
             ScrewDefect s = go.AddComponent<ScrewDefect>();
             s.enabled = false;
             s.healthController = health;
-            s.smoke = Particles("smoke", go.transform, 20);
-            s.thunderbolt = Particles("thunderbolt", go.transform);
+            s.smoke = Particles("smoke", go.transform, false, 20);
+            s.thunderbolt = Particles("thunderbolt", go.transform, false);
             s.tapsForDie = 4;
             return s;
         }
@@ -46,8 +37,8 @@ namespace Example
             GameObject fire = Host.Prefab(Obj("fireDefect", 0, 0, null, "fire"));
             Box(fire, 1.2f, 1.2f);
             FireDefect fd = fire.AddComponent<FireDefect>();
-            fd.fire = Particles("fire", fire.transform, 20);
-            fd.thunderbolt = Particles("thunderbolt", fire.transform);
+            fd.fire = Particles("fire", fire.transform, false, 20);
+            fd.thunderbolt = Particles("thunderbolt", fire.transform, false);
             fd.tapsForDie = 4;
 
             GameObject rock = Host.Prefab(Obj("rockDefect", 0, 0, null, "hit"));
@@ -57,7 +48,7 @@ namespace Example
             Obj("casing", 0, 0, injure.transform).AddComponent<SpriteRenderer>();
             RockHitDefect rd = rock.AddComponent<RockHitDefect>();
             rd.angryRock = Obj("angryRock", 12, 3, rock.transform).transform;
-            rd.sparks = Particles("sparks", rock.transform);
+            rd.sparks = Particles("sparks", rock.transform, false);
             rd.injure = Blanks("injure");
             rd.casing = Blanks("casing");
 
@@ -106,7 +97,7 @@ namespace Example
             FlyingDogBehaviour fdb = dog.AddComponent<FlyingDogBehaviour>();
             fdb.speedCalculator = speed;
             fdb.contactPoint = Obj("contactPoint", 1.5f, 0.6f, dog.transform).transform;
-            fdb.foam = Particles("foam", dog.transform);
+            fdb.foam = Particles("foam", dog.transform, false);
 
             // The tool panel: a button per tool, locked until the tutorial opens it, and its highlight.
             GameObject tools = UI("tools", 8, 0);

@@ -8,15 +8,8 @@ namespace Example
     {
         // ---- the river's shared parts ----
 
-        static ParticleSystem RiverEmitter(string name, Transform parent, bool playing = true)
-        {
-            ParticleSystem p = Obj(name, 0, -0.5f, parent).AddComponent<ParticleSystem>();
-            p.playOnAwake = playing;
-            return p;
-        }
-
         static ParticleEmissionChanger RiverEmission(string name, Transform parent) =>
-            RiverEmitter(name, parent).gameObject.AddComponent<ParticleEmissionChanger>();
+            Particles(name, parent).gameObject.AddComponent<ParticleEmissionChanger>();
 
         /// <summary>The dog on the river; the map is what its controller gives the scene.</summary>
         static Scene16Actor RiverActor(float x, AnimatorMap map)
@@ -27,7 +20,6 @@ namespace Example
             return go.AddComponent<Scene16Actor>();
         }
 
-        /// <summary>The restart button: the river's progress starts afresh, then the scene reloads.</summary>
         // ---- Scene16minigame9: slipping down the river, jumping obstacles ----
 
         static void Scene16minigame9()
@@ -54,9 +46,9 @@ namespace Example
             game.obstaclePrefabs = new[] { log };
             game.minObstacleSpawnTime = 3;
             game.maxObstacleSpawnTime = 5;
-            game.waterParticles1 = RiverEmitter("spray", actor.transform);
-            game.waterParticles2 = RiverEmitter("wake", actor.transform);
-            game.waterParticles3 = RiverEmitter("splash", actor.transform, false);
+            game.waterParticles1 = Particles("spray", actor.transform);
+            game.waterParticles2 = Particles("wake", actor.transform);
+            game.waterParticles3 = Particles("splash", actor.transform, false);
             PauseAndRestart(game.ResetProgress);
         }
 
@@ -81,7 +73,7 @@ namespace Example
             game.slider = Obj("progressBar", 0, 4.5f).AddComponent<Slider>();
             game.waves1 = RiverEmission("waves1", actor.transform);
             game.waves2 = RiverEmission("waves2", actor.transform);
-            game.waves3 = RiverEmitter("waves3", actor.transform, false);
+            game.waves3 = Particles("waves3", actor.transform, false);
             game.spray1 = RiverEmission("spray1", actor.transform);
             game.spray2 = RiverEmission("spray2", actor.transform);
             PauseAndRestart(game.ResetProgress);
@@ -102,8 +94,8 @@ namespace Example
             c.doge = doge.transform;
             c.dogeAnim = doge;
             c.parachute = parachute;
-            c.water1 = RiverEmitter("water1", null);
-            c.water2 = RiverEmitter("water2", null);
+            c.water1 = Particles("water1");
+            c.water2 = Particles("water2");
         }
 
         // ---- Scene17minigame11: cutting the ropes ----
@@ -139,7 +131,7 @@ namespace Example
             Scene17minigame11 c = game.AddComponent<Scene17minigame11>();
             c.actor = dog;
             c.ropesCount = 2;
-            c.platformHighlight = RiverEmitter("platformLights", platform.transform, false);
+            c.platformHighlight = Particles("platformLights", platform.transform, false);
             c.ropeCutter = Obj("ropeCutter").AddComponent<RopeCutter>();
             c.tipHand = hand.transform.parent.gameObject.AddComponent<TipHand>();
             // A vine that holds the platform up.
