@@ -44,7 +44,8 @@ public class BallLightningObstacle : ObstacleAbstract
         {
             spawner.SetActive(true);
         }
-        if (gameObject != null)
+        // The obstacles' clearing may have destroyed this one already.
+        if (this != null)
         {
             Destroy(gameObject);
         }

@@ -51,8 +51,9 @@ public class FireDefect : Defect {
         rate.constantMax -= tapStep;
         em.rate = rate;
         DOVirtual.DelayedCall(1.5f, FireRecovery).SetId("rec");
-        // Exact float comparison; a step that does not divide evenly may never reach zero.
-        if (rate.constantMax == 0)
+        // Within half a step of zero counts as zero, since a step that does not divide evenly
+        // leaves a float remainder.
+        if (Mathf.Abs(rate.constantMax) < tapStep / 2)
         {
             DOVirtual.DelayedCall(1f, DestroyInjury);
             DOTween.Kill("rec");
@@ -107,8 +108,8 @@ public class FireDefect : Defect {
         rate.constantMax += tapStep;
         em.rate = rate;
 
-		// Regrows one step every 2.5 seconds until back to the starting rate.
-		if (startEmission != rate.constantMax) 
+		// Regrows one step every 2.5 seconds until back to the starting rate (within half a step).
+		if (rate.constantMax < startEmission - tapStep / 2) 
 		{
 			DOVirtual.DelayedCall(2.5f, FireRecovery).SetId("rec");
 		}

@@ -38,7 +38,7 @@ public class HealthController : MonoBehaviour
     {
         healthPanel = GetComponent<RectTransform>();
 
-        healthPanel.DOAnchorPos(new Vector2(100, healthPanel.position.y), 1).SetEase(Ease.Linear).OnComplete(() =>
+        healthPanel.DOAnchorPos(new Vector2(100, healthPanel.anchoredPosition.y), 1).SetEase(Ease.Linear).OnComplete(() =>
         {
             // The beat loop also restarts the drain, so the rate keeps up with InjuryCount.
             HeartBeat(injuryCount);
@@ -50,6 +50,7 @@ public class HealthController : MonoBehaviour
         if(healthBar.value < 0.005f && !openPause) {
             print (healthBar.value);
             print ("reload");
+            openPause = true;
             SceneLoader.Instance.SwitchToScene (Scenes.Scene9minigame);
         }
     }

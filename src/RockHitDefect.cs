@@ -36,6 +36,8 @@ public class RockHitDefect : Defect
 
     public override void FixInjury()
     {
+        // Until the rock arrives there is no damage to mend.
+        if (spriteRendererInjure == null) return;
         // spriteIndex starts at 0 and a tap raises it by one. The tap made at the last index
         // finishes the repair, so with 5 sprites the fifth tap finishes it. injure and casing need
         // the same length.

@@ -95,8 +95,8 @@ public class ScrewDefect : Defect
             minEmission.constantMax -= tapStep;
             smokeEmission.rate = minEmission;
 
-            // The repair completes only when the rate reaches exactly zero.
-            if (minEmission.constantMax == 0)
+            // The repair completes when the rate reaches zero, within half a step.
+            if (Mathf.Abs(minEmission.constantMax) < tapStep / 2)
             {
                 if(defectSpawner.Tutorial)
                     TutorialScene9.Instance.Stage7(); //Шаг 7 Проводка

@@ -12,7 +12,7 @@ public class ToolChooser : MonoBehaviour
     {
         toolsPanel = GetComponent<RectTransform>();
         // Slides the panel in to x -100 over 1 s.
-        toolsPanel.DOAnchorPos(new Vector2(-100, toolsPanel.position.y), 1).SetEase(Ease.OutQuad);
+        toolsPanel.DOAnchorPos(new Vector2(-100, toolsPanel.anchoredPosition.y), 1).SetEase(Ease.OutQuad);
     }
 
     public void ChoosTool(GameObject obj)

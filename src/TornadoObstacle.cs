@@ -79,6 +79,8 @@ public class TornadoObstacle : ObstacleAbstract
     private void DestroyAllObjects()
     {
         GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("obstacle");
+        // The tornado is destroyed before these callbacks run, so its object is read now.
+        GameObject self = gameObject;
 
         for (int i = 0; i < gameObjects.Length; i++)
         {
@@ -87,10 +89,10 @@ public class TornadoObstacle : ObstacleAbstract
             // between closures.
             gameObjects[i].transform.DOScale(0f, 0.25f).SetEase(Ease.InBack).OnComplete(() => 
             {
-                if (gameObjects[index] != gameObject) Destroy(gameObjects[index]);
+                if (gameObjects[index] != self) Destroy(gameObjects[index]);
 
                 // The last found obstacle's callback also destroys this tornado.
-                if (index == gameObjects.Length - 1) Destroy(gameObject);
+                if (index == gameObjects.Length - 1) Destroy(self);
             });
         }
     }

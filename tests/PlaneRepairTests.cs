@@ -34,7 +34,10 @@ namespace Tests
         [Fact]
         public void TheTutorialAndEveryWaveMendedLeadToScene10WithProgress5()
         {
-            var play = Tutorial(new Play("Scene9minigame"));
+            var play = new Play("Scene9minigame");
+            // With this seed the last wave's damage is still on its way at a completion check.
+            Random.InitState(9);
+            Tutorial(play);
             for (int i = 0; i < 40 && play.Index("scene Scene10") < 0; i++)
             {
                 var open = Object.FindObjectsOfType<Defect>().Where(d => d.enabled).ToList();
@@ -87,13 +90,44 @@ namespace Tests
             Assert.Equal(0, health.InjuryCount);
             Assert.Equal(1, health.healthBar.value);   // with no injury the bar stands
             play.Saw("audio klych", "audio prm-61", "log 0");
+            // The panels slide in sideways on the canvas and keep their height.
+            Assert.Equal(new Vector2(-100, 0), ((RectTransform)GameObject.Find("tools").transform).anchoredPosition);
+            Assert.Equal(new Vector2(100, 4), ((RectTransform)health.transform).anchoredPosition);
+        }
+
+        [Fact]
+        public void AFireAndAScrewWhoseRateTheirTapsDoNotDivideAreMendedAllTheSame()
+        {
+            var play = new Play("Scene9minigame").Do("wait 0.1");
+            // 20 a second in three taps leaves a float remainder after the third.
+            Object.FindObjectOfType<DefectSpawner>().defects[0].GetComponent<FireDefect>().tapsForDie = 3;
+            GameObject.Find("screw").GetComponent<ScrewDefect>().tapsForDie = 3;
+            Tutorial(play);
+            play.Saw("audio firestopper", "audio PUZZLE_Success", "audio prm-59", "audio klych", "audio prm-61");
+        }
+
+        [Fact]
+        public void ATapOnARockStillFlyingInMendsNothingYet()
+        {
+            var play = new Play("Scene9minigame");
+            // With this seed the first wave's rock lands so near the dog that it gets there before the rock does.
+            Random.InitState(20);
+            Tutorial(play).Do("click hammer");
+            RockHitDefect rock = null;
+            for (int i = 0; i < 1000 && (rock = Object.FindObjectOfType<RockHitDefect>()) == null; i++) play.Do("wait 0.02");
+            int before = play.Lines.Count;
+            play.Do("tap " + rock.transform.parent.name, "wait 0.5");
+            Assert.DoesNotContain(play.Lines.Skip(before), l => l.Contains("audio hammer"));
+            Assert.Contains(play.Lines.Skip(before), l => l.Contains("audio gradHit"));   // then it lands
         }
 
         [Fact]
         public void DamageLeftOpenDrainsTheHealthAndReloadsTheScene()
         {
-            // Hard mode: three waves, which may bring more damage than there are hit points.
-            var play = Tutorial(new Play("Scene9minigame", true)).Do("wait 400");
+            // Hard mode: three waves, which with this seed bring more damage than there are hit points.
+            var play = new Play("Scene9minigame", true);
+            Random.InitState(2);
+            Tutorial(play).Do("wait 400");
             play.Saw("audio prm-61", "log reload", "scene Scene9minigame", "audio prm-56");
             Assert.Equal(-1, play.Index("audio prm-62"));
         }

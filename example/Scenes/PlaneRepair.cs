@@ -64,8 +64,11 @@ namespace Example
                 points.Add(p.transform);
             }
 
+            // The panels stand on the UI canvas, which stands at the screen's centre as Unity's overlay canvas does.
+            Transform canvas = UI("canvas", Screen.width / 2f, Screen.height / 2f).transform;
+
             // Health panel: bar full, heart beating once the tutorial ends.
-            GameObject health = UI("health", -7, 4);
+            GameObject health = UI("health", -7, 4, canvas);
             HealthController hc = health.AddComponent<HealthController>();
             hc.healthBar = UI("healthBar", 0, 0, health.transform).AddComponent<Slider>();
             hc.healthBar.value = 1;
@@ -100,7 +103,7 @@ namespace Example
             fdb.foam = Particles("foam", dog.transform, false);
 
             // The tool panel: a button per tool, locked until the tutorial opens it, and its highlight.
-            GameObject tools = UI("tools", 8, 0);
+            GameObject tools = UI("tools", 8, 0, canvas);
             ToolChooser tc = tools.AddComponent<ToolChooser>();
             var buttons = new List<GameObject>();
             foreach (string t in new[] { "hammer", "wrench", "extinguisher" })
