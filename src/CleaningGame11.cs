@@ -36,14 +36,14 @@ public class CleaningGame11 : BaseController {
 	}
 
 	
-	void FixedUpdate () {
+	void Update () {
 		// Input is handled only when the tool matches the current obstacle's tag; with any other
-		// tool, the hint sound is restarted on each physics step.
+		// tool, a press restarts the hint sound.
 		if ((EraserMiniGame11.Instance.currentObstacle == "knifeObstacle" && toolsController.currentTool == tools.knife) || (EraserMiniGame11.Instance.currentObstacle == "maulObstacle" && toolsController.currentTool == tools.mault)) {
 			InputManager.Instance.Process ();
 			Process ();
 		}
-		else if (toolsController.currentTool != tools.none){
+		else if (toolsController.currentTool != tools.none && Input.GetMouseButtonDown (0)){
 			AudioController.StopSound("pbr-21");
 			AudioController.PlaySound("pbr-21");
 		}

@@ -19,10 +19,11 @@ public class LineRender : MonoBehaviour {
 
     void Update ()
     {
-	    // worldToLocalMatrix converts the node's world position into this transform's space.
+	    // worldToLocalMatrix converts the node's world position into this transform's space, where
+	    // this object stands at the origin.
 	    end = transform.worldToLocalMatrix.MultiplyPoint(node.position);
 	    
-	    lineRenderer.SetPosition(0, transform.localPosition);
+	    lineRenderer.SetPosition(0, Vector3.zero);
 	    lineRenderer.SetPosition(1, end);
     }
 }

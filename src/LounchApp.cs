@@ -4,8 +4,8 @@ using UnityEngine;
 public class LounchApp : MonoBehaviour
 {
     /// <summary>
-    /// Starts the companion app with its launch intent if the package manager lookup succeeds. If
-    /// that lookup throws, it opens the store page instead.
+    /// Starts the companion app with its launch intent if the package manager finds one. If that
+    /// lookup throws or finds none (the app is not installed), it opens the store page instead.
     /// </summary>
     public void Press() {
         
@@ -23,12 +23,12 @@ public class LounchApp : MonoBehaviour
         } catch (System.Exception) {
             app = true;
         }
-            if (app == true)
+            if (app == true || launchIntent == null)
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.ValnoVik.BirthdayParty&hl=ru");
             else
                 currentActivity.Call("startActivity", launchIntent);
 
-            // Every Java proxy is released after use. launchIntent is null when the lookup threw.
+            // Every Java proxy is released after use. launchIntent is null when the lookup threw or found none.
             unityPlayer.Dispose();
             currentActivity.Dispose();
             PackageManager.Dispose();

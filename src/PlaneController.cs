@@ -145,7 +145,7 @@ public class PlaneController : MonoBehaviour
                         DOVirtual.Float(planeXposOffset, 0f, 3f, (a) =>
                         {
                             SetPlaneXoffset(a);
-                        });
+                        }).SetId("offsetX");
                     }).SetId<Tweener>("offsetX");
                     
                 }

@@ -45,8 +45,7 @@ public class Scene12 : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		AudioController.PlaySound("biankascorp");
 
-		// Waits the length of "biankaScream", not of "biankascorp" which was just played.
-		yield return new WaitForSeconds(AudioController.GetSoundsLength("biankaScream"));
+		yield return new WaitForSeconds(AudioController.GetSoundsLength("biankascorp"));
 		AudioController.PlaySound("dogavai");
 
 		yield return new WaitForSeconds(AudioController.GetSoundsLength("dogavai"));

@@ -83,6 +83,16 @@ public class Scene16minigame9 : MonoBehaviour
                 SpawnObstacle();
             }
 
+            if (coinSpawnTime > 0)
+            {
+                coinSpawnTime -= Time.deltaTime;
+            }
+            else
+            {
+                coinSpawnTime = Random.Range(minCoinSpawnTime, maxCoinSpawnTime);
+                SpawnCoin();
+            }
+
             // Checked at 0.98 rather than 1 so that the end fires before the lerp fully settles.
             if (slider.value >= 0.98f)
             {
@@ -125,7 +135,8 @@ public class Scene16minigame9 : MonoBehaviour
 
     private void EndScene()
     {      
-        // Finishing the river saves game progress 8 and goes on to the waterfall scene.
+        // Finishing the river saves game progress 8 once and goes on to the waterfall scene.
+        minigameEnd = true;
         GameManager.Instance.SaveGameProgress(8);
         SceneLoader.Instance.SwitchToScene(Scenes.Scene16);
         

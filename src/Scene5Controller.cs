@@ -41,9 +41,9 @@ public class Scene5Controller : MonoBehaviour
 
         if (!slowdown)
         {
-            // Fires once when the ruin, after it has been shown, is within 0.1 of x 0; at fast
-            // parallax speeds a frame may step over this window.
-            if (ruin.transform.localPosition.x > -0.1f)
+            // Fires once when the ruin, after it has been shown, reaches x 0.1 or passes it, however
+            // far a frame carries it.
+            if (ruinOn)
             {
                 if (ruin.transform.localPosition.x < 0.1f && ruinOn)
                 {

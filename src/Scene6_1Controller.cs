@@ -51,8 +51,7 @@ public class Scene6_1Controller : MonoBehaviour
         biankaAnim.SetTrigger("yeah");
         yield return null;
         AudioController.PlaySound("pbn-22");
-        // Waits for the length of Romeo's current clip, not Bianka's.
-        yield return new WaitForSeconds(LenthAnimation(romeoAnim));
+        yield return new WaitForSeconds(LenthAnimation(biankaAnim));
 
         LoadScene();
     }

@@ -34,6 +34,8 @@ public class ScreenshotTaker : MonoBehaviour
             camera1.gameObject.SetActive(true);
             camera1.transform.position = screenshotPos;
             camera1.targetTexture = rt;
+            // The previous photo's texture is released before the next one is made.
+            if (screenShot != null) Destroy(screenShot);
             screenShot = new Texture2D(500, 500, TextureFormat.RGB24, false);
             camera1.Render();
             // ReadPixels reads from the active RenderTexture, so rt must be active here; it is

@@ -18,6 +18,6 @@ public class visibleCollider : MonoBehaviour
     private void OnDrawGizmosSelected()
     {
         Gizmos.color = new Color(1f,0,0,.5f);
-        Gizmos.DrawCube(_t,new Vector2(thisCollider.size.x / 2, thisCollider.size.y / 2));
+        Gizmos.DrawCube(_t,new Vector2(thisCollider.size.x, thisCollider.size.y));
     }
 }

@@ -89,17 +89,21 @@ namespace UnityEngine
     }
 
     /// <summary>Plain stand-in for the Android device's Java bridge: the companion app is not installed on it, so
-    /// getLaunchIntentForPackage throws, as the device's package manager does.</summary>
+    /// getLaunchIntentForPackage finds no intent (null), as the device's package manager does, and starting a null
+    /// intent throws.</summary>
     public class AndroidJavaObject : IDisposable
     {
         protected readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
         public T Call<T>(string method, params object[] args)
         {
-            if (method == "getLaunchIntentForPackage") throw new Exception("package " + args[0] + " is not installed");
+            if (method == "getLaunchIntentForPackage") return default;
             return (T)(object)new AndroidJavaObject(method);
         }
-        public void Call(string method, params object[] args) { }
+        public void Call(string method, params object[] args)
+        {
+            if (method == "startActivity" && args[0] == null) throw new Exception("the intent is null");
+        }
         public T GetStatic<T>(string field) => (T)(object)new AndroidJavaObject(field);
         public void Dispose() { }
     }

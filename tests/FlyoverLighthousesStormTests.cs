@@ -19,6 +19,16 @@ namespace Tests
                 "audio Karta", "audio prm-26", "audio pbn-10", "audio prm-27", "audio prm-28", "audio pbn-22", "scene Scene7minigame");
         }
 
+        [Fact]
+        public void AParallaxFastEnoughToStepPastTheRuinStillSlowsThere()
+        {
+            var play = new Play("Scene5").Do("wait 0.1");
+            // 13 a second carries the ruin 0.26 a frame, and its steps skip the 0.2 round x 0.
+            UnityEngine.Object.FindObjectOfType<FreeParallax>().Speed = 13;
+            play.Do("wait 12");
+            play.Saw("audio mystery", "scene Scene6_1");
+        }
+
         static float[] Lit() => UnityEngine.Object.FindObjectsOfType<LandingPoint>().Select(p => p.transform.position.x).ToArray();
 
         /// <summary>Waits out the cooldown, then taps once the plane is over a spot the test picks.</summary>

@@ -86,6 +86,8 @@ namespace Tests
             int before = play.Lines.Count;
             play.Do("swipe dust1b1 dust1b5");
             Assert.True(Heard(play, before, "audio pbr-21") && Shown("dust1"));
+            // The wrong tool's hint plays once for the press, not on every step of the rub.
+            Assert.Single(play.Lines.Skip(before), l => l.Contains("audio pbr-21"));
             play.Do("click knife", "hold dust1 0.2");
             Assert.True(Shown("dust1"));
             play.Do("swipe dust1a1 dust1a5", "wait 3");

@@ -134,6 +134,7 @@ namespace Tests
             Assert.InRange((Get("windmill").transform.eulerAngles.z + 360) % 360, 269, 271);
             foreach (string line in new[] { "line", "rope" })
                 Assert.True(Vector3.Distance(At("balloon") - At(line), Get(line).GetComponent<LineRenderer>().GetPosition(1)) < 0.01f);
+            Assert.Equal(Vector3.zero, Get("line").GetComponent<LineRenderer>().GetPosition(0));   // it starts at its own object
             Assert.Equal(58, Get("timer").GetComponent<SimpleTimer>().GetCurrentTime(), 1);
             play.Do("send timer PauseTimer", "wait 1.1");
             Assert.Equal(58, Get("timer").GetComponent<SimpleTimer>().GetCurrentTime(), 1);

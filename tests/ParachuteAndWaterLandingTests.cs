@@ -152,6 +152,16 @@ namespace Tests
         }
 
         [Fact]
+        public void TheShoresTreeGrowsInsideItsSegmentAndNoFurther()
+        {
+            var play = Land(new Play("Scene11minigames").Do("wait 2.2"));
+            Transform tree = GameObject.Find("tree").transform;
+            var scales = Enumerable.Range(0, 100).Select(i => { play.Do("wait 0.2"); return tree.localScale.x; }).ToList();
+            Assert.InRange(scales.Min(), 0.01f, 0.99f);
+            Assert.InRange(scales.Max(), 0.99f, 1.001f);
+        }
+
+        [Fact]
         public void TapsBesideThePlaneChangeLanesAndHardModeWantsSwipes()
         {
             var play = Land(new Play("Scene11minigames").Do("wait 2.2"));

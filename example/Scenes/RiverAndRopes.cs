@@ -36,6 +36,10 @@ namespace Example
             GameObject log = Host.Prefab(Obj("log", 0, 0, null, "Obstacle"));
             Box(log, 0.5f, 1, true);
             log.AddComponent<Obstacle>();
+            // Coins drift in as the logs do, on the dog's row or above it where a jump reaches; the dog picks them up.
+            GameObject coin = Host.Prefab(Obj("coin", 0, 0, null, "Coin"));
+            Box(coin, 0.5f, 0.5f, true);
+            coin.AddComponent<Obstacle>();
 
             Scene16minigame9 game = Obj("Scene16minigame9").AddComponent<Scene16minigame9>();
             game.actor = actor;
@@ -46,6 +50,10 @@ namespace Example
             game.obstaclePrefabs = new[] { log };
             game.minObstacleSpawnTime = 3;
             game.maxObstacleSpawnTime = 5;
+            game.coinSpawnPoint = Obj("coinSpawn", 10, -1).transform;
+            game.coinPrefab = coin;
+            game.minCoinSpawnTime = 2;
+            game.maxCoinSpawnTime = 4;
             game.waterParticles1 = Particles("spray", actor.transform);
             game.waterParticles2 = Particles("wake", actor.transform);
             game.waterParticles3 = Particles("splash", actor.transform, false);

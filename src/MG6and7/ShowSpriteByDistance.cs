@@ -28,9 +28,9 @@ namespace MG6and7
         {
             if(mainRenderer.isVisible)
             {
-                // Both tests must pass, so scaling needs z below the smaller bound. With segment
-                // (10, 20) and scale 1, z = 5 gives (20 − 5) / 10 = 1.5.
-                if(transform.position.z < activeSegmentZ.x)
+                // Scales only inside the segment. With segment (10, 20) and scale 1, z = 15 gives
+                // (20 − 15) / 10 = 0.5.
+                if(transform.position.z > activeSegmentZ.x)
                 {
                     if(transform.position.z < activeSegmentZ.y)
                     {
