@@ -11,8 +11,7 @@ public class CK_LoadData : MonoBehaviour {
 	/// <param name="path">Path.</param>
 	/// <typeparam name="T">The 1st type parameter.</typeparam>
 	public static T f_LoadData<T> (string path) where T : UnityEngine.Object{ 
-		UnityEngine.Object t_return = (UnityEngine.Object)Resources.Load (path);
-		return t_return as T;		
+		return Resources.Load (path) as T;
 	}
 
 	public static void  f_LoadData<T> (List<T> ml_List, string path) where T : UnityEngine.Object

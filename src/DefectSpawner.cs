@@ -78,8 +78,7 @@ public class DefectSpawner : MonoBehaviour
 		if(!tutorial) healthController.InjuryCount++;
         // Uses the defects field, not the defect parameter; index 0 is lightning and 1 is rock, as
         // the spawn methods show.
-        GameObject go = defects[index];
-        GameObject defectObj = Instantiate(go);
+        GameObject defectObj = Instantiate(defects[index]);
 		defectObj.transform.parent = hitPoint;
         defectObj.transform.position = hitPoint.position;
 		defectObj.GetComponent<Defect> ().HitPoint = hitPoint;

@@ -34,10 +34,9 @@ public class GoodAnimalsGenerator : MonoBehaviour
         // and throws.
         for (int i = 0; i < animalsCount; i++)
         {
-            var x = Random.Range(0, animalsList.Count);
-            int index = x;
+            int index = Random.Range(0, animalsList.Count);
             GameObject res = animalsList[index];
-            GameObject go = Object.Instantiate(res) as GameObject;
+            GameObject go = Object.Instantiate(res);
             // Removing "(Clone)" makes the name match the prefab's name.
             go.name = go.name.Replace("(Clone)", string.Empty);
             go.transform.parent = gameObject.transform;

@@ -57,8 +57,7 @@ public class HealthController : MonoBehaviour
 
     void HeartBeat(int injurys)
     {
-        float valueOfBeat = 0;
-        valueOfBeat = injurys;
+        float valueOfBeat = injurys;
         DecHP(valueOfBeat);
         // Zero injuries is treated as 1 only for timing, avoiding a division by zero.
         if (valueOfBeat == 0) valueOfBeat = 1;

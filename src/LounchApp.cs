@@ -9,10 +9,8 @@ public class LounchApp : MonoBehaviour
     /// </summary>
     public void Press() {
         
-        bool app;
-        string appname;
-            app = false;
-        appname = "com.ValnoVik.BirthdayParty";
+        bool app = false;
+        string appname = "com.ValnoVik.BirthdayParty";
         
             AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");

@@ -312,14 +312,13 @@ public partial class MiniGame4 : MonoBehaviour
     /// </summary>
     public GameObject FindInPool(GameObject objToFind)
     {
-        GameObject res = null;
         for (int i = 0; i < pool.transform.childCount; i++)
         {
             if (objToFind.CompareTag(pool.transform.GetChild(i).tag))
-                return res = pool.transform.GetChild(i).gameObject;
+                return pool.transform.GetChild(i).gameObject;
         }
 
-        return res;
+        return null;
     }
 
     public bool FindInGoods(string objToFind)

@@ -146,7 +146,7 @@ public class PlaneController : MonoBehaviour
                         {
                             SetPlaneXoffset(a);
                         }).SetId("offsetX");
-                    }).SetId<Tweener>("offsetX");
+                    }).SetId("offsetX");
                     
                 }
                

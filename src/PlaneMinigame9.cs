@@ -20,15 +20,12 @@ public class PlaneMinigame9 : MonoBehaviour {
     }
 
     float RandomValues(float min, float max) {
-        float rnd = Random.Range(min, max);
-        return rnd;
+        return Random.Range(min, max);
     }
 
     public void HitAnim() {
         // Passing false drops the bobbing callbacks, so only the shake restarts it.
         DOTween.Kill("fly", false);
-        Vector2 offset = transform.position;
-        Vector3 rot = transform.rotation.eulerAngles;
         transform.DOShakePosition(2f, 0.25f, 8, 90).OnComplete(FLyAnim);
     }
 

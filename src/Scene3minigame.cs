@@ -20,8 +20,8 @@ public class Scene3minigame : MonoBehaviour
 
     void Start()
     {
-        trail.sortingLayerID = (0);
-        trail.sortingOrder = (100);
+        trail.sortingLayerID = 0;
+        trail.sortingOrder = 100;
 
         // Waits one second before the voice intro.
         Invoke("Stage1",1f);

@@ -23,7 +23,6 @@ public class Scene4Controller : MonoBehaviour
 
     private float RandomValues(float min, float max)
     {
-        float value = Random.Range(min, max);
-        return value;
+        return Random.Range(min, max);
     }
 }

@@ -67,8 +67,7 @@ public class Scene5Controller : MonoBehaviour
 
     private float RandomValues(float min, float max)
     {
-        float value = Random.Range(min, max);
-        return value;
+        return Random.Range(min, max);
     }
 
     private void ParallaxSlowdown()

@@ -40,8 +40,7 @@ public class Scene6_2Controller : MonoBehaviour
 
     float RandomValues(float min, float max)
     {
-        float des = Random.Range(min, max);
-        return des;
+        return Random.Range(min, max);
     }
 
     IEnumerator Scene6Dialog() 

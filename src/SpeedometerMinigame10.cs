@@ -76,7 +76,6 @@ public class SpeedometerMinigame10 : MonoBehaviour
     {
         // Normalises speed to 0–1 for both the fill amount and the animator speed; 100 of 200
         // gives 0.5.
-        float result = speed / maxSpinSpeed;
-        return result;
+        return speed / maxSpinSpeed;
     }
 }

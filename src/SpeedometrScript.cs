@@ -38,7 +38,6 @@ public class SpeedometrScript : MonoBehaviour
     /// </summary>
     protected float SpeedConverter(float speed)
     {
-        float convertedSpeed = speed / planeScript.maxSpeed;
-        return convertedSpeed;
+        return speed / planeScript.maxSpeed;
     }
 }
