@@ -228,10 +228,10 @@ public class BackgroundChooser : MonoBehaviour
         barney.position = wayPoints[2].position;
         biankaAnimator.SetTrigger("walk");
         barneyAnimator.SetTrigger("walk");
-        bianca.DOMove(wayPoints[4].position, GetSpeed(wayPoints[1].position, wayPoints[4].position, 2.5f)).SetEase(Ease.Linear).OnComplete(()=> {
+        bianca.DOMove(wayPoints[4].position, GetDuration(wayPoints[1].position, wayPoints[4].position, 2.5f)).SetEase(Ease.Linear).OnComplete(()=> {
             biankaAnimator.SetTrigger("exit");
         });
-        barney.DOMove(wayPoints[5].position, GetSpeed(wayPoints[2].position, wayPoints[5].position, 2.5f)).SetEase(Ease.Linear).OnComplete(()=> {
+        barney.DOMove(wayPoints[5].position, GetDuration(wayPoints[2].position, wayPoints[5].position, 2.5f)).SetEase(Ease.Linear).OnComplete(()=> {
             barneyAnimator.SetTrigger("exit");
             // Only Barney's tween loads the next scene; if Bianca's path is longer her tween is
             // cut off by the load.
@@ -248,10 +248,10 @@ public class BackgroundChooser : MonoBehaviour
         barney.position = wayPoints[2].position;
         biankaAnimator.SetTrigger("walk");
         barneyAnimator.SetTrigger("walk");
-        bianca.DOMove(wayPoints[4].position, GetSpeed(wayPoints[1].position, wayPoints[4].position, 2.5f)).SetEase(Ease.Linear).OnComplete(()=> {
+        bianca.DOMove(wayPoints[4].position, GetDuration(wayPoints[1].position, wayPoints[4].position, 2.5f)).SetEase(Ease.Linear).OnComplete(()=> {
             biankaAnimator.SetTrigger("talk");
         });
-        barney.DOMove(wayPoints[5].position, GetSpeed(wayPoints[2].position, wayPoints[5].position, 2.5f)).SetEase(Ease.Linear).OnComplete(()=> {
+        barney.DOMove(wayPoints[5].position, GetDuration(wayPoints[2].position, wayPoints[5].position, 2.5f)).SetEase(Ease.Linear).OnComplete(()=> {
             barneyAnimator.SetTrigger("exit");
             StartCoroutine(Dialog());
         });
@@ -266,10 +266,10 @@ public class BackgroundChooser : MonoBehaviour
         barney.position = wayPoints[5].position;
         biankaAnimator.SetTrigger("walk");
         barneyAnimator.SetTrigger("walk");
-        bianca.DOMove(wayPoints[7].position, GetSpeed(wayPoints[4].position, wayPoints[7].position, 3.5f)).SetEase(Ease.Linear).OnComplete(()=> {
+        bianca.DOMove(wayPoints[7].position, GetDuration(wayPoints[4].position, wayPoints[7].position, 3.5f)).SetEase(Ease.Linear).OnComplete(()=> {
             biankaAnimator.SetTrigger("exit");
         });
-        barney.DOMove(wayPoints[8].position, GetSpeed(wayPoints[5].position, wayPoints[8].position, 3.5f)).SetEase(Ease.Linear).OnComplete(()=> {
+        barney.DOMove(wayPoints[8].position, GetDuration(wayPoints[5].position, wayPoints[8].position, 3.5f)).SetEase(Ease.Linear).OnComplete(()=> {
             barneyAnimator.SetTrigger("exit");
 
             // Both finale flags set means the story is complete: stages reset and Scene19 loads;
@@ -291,13 +291,11 @@ public class BackgroundChooser : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns a duration, not a speed: distance divided by units per second. Points 10 apart at
-    /// speed 2.5 give 4 seconds.
+    /// Distance divided by units per second. Points 10 apart at speed 2.5 give 4 seconds.
     /// </summary>
-    public float GetSpeed(Vector2 aPoint, Vector2 bPoint, float speed)
+    public float GetDuration(Vector2 aPoint, Vector2 bPoint, float speed)
     {
-        float scale = (Vector2.Distance(aPoint, bPoint) / speed);
-        return scale;
+        return Vector2.Distance(aPoint, bPoint) / speed;
     }
 
     /// <summary>

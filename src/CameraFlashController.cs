@@ -17,7 +17,7 @@ public class CameraFlashController : MonoBehaviour
         
     }
 
-    void jo()
+    void FadeOut()
     {
         spr.DOColor(Color.clear, 0.2f);
 

@@ -46,7 +46,7 @@ public class CoolDownButton : MonoBehaviour {
 
     public bool Sound { get { return sound; } set { sound = value; } }
 
-    void ih()
+    void EndCD()
     {
         loading.DOColor(new Color(1f, 1f, 1f, 0f), 0.5f);
         buttonImage.color = new Color(1f, 1f, 1f, 1f);

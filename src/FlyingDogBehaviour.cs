@@ -29,7 +29,7 @@ public class FlyingDogBehaviour : MonoBehaviour {
             // Passing false skips the completion callback, so an interrupted move fixes nothing.
             DOTween.Kill("dogMoove", false);
             transform.DOMove(new Vector2(gesture.pickedObject.transform.position.x - offsetX, gesture.pickedObject.transform.position.y - offsetY), 
-                speedCalculator.GetSpeed(contactPoint.transform.position, gesture.pickedObject.transform.position, 7.5f)).OnComplete(() => {
+                speedCalculator.GetDuration(contactPoint.transform.position, gesture.pickedObject.transform.position, 7.5f)).OnComplete(() => {
                 FixInjury(injureTag, gesture);
             }).SetId("dogMoove");
         }

@@ -91,12 +91,12 @@ public class ScrewDefect : Defect
         if (isActiveAndEnabled)
         {
             var smokeEmission = smoke.emission;
-            var minEmission = smokeEmission.rate;
-            minEmission.constantMax -= tapStep;
-            smokeEmission.rate = minEmission;
+            var rate = smokeEmission.rate;
+            rate.constantMax -= tapStep;
+            smokeEmission.rate = rate;
 
             // The repair completes when the rate reaches zero, within half a step.
-            if (Mathf.Abs(minEmission.constantMax) < tapStep / 2)
+            if (Mathf.Abs(rate.constantMax) < tapStep / 2)
             {
                 if(defectSpawner.Tutorial)
                     TutorialScene9.Instance.Stage7(); //Шаг 7 Проводка

@@ -2,11 +2,9 @@ using UnityEngine;
 
 public class SpeedCalculator : MonoBehaviour 
 {
-    public float GetSpeed(Vector2 aPoint, Vector2 bPoint, float time)
+    public float GetDuration(Vector2 aPoint, Vector2 bPoint, float speed)
     {
-        // Distance per unit of time; time must be nonzero. Points 3 apart over 0.5 give 6.
-        float speed = Vector2.Distance(aPoint, bPoint) / time;
-
-        return speed;
+        // Seconds to cover the distance at speed, which must be nonzero: 3 apart at 0.5 take 6.
+        return Vector2.Distance(aPoint, bPoint) / speed;
     }
 }
