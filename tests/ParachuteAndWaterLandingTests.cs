@@ -8,7 +8,7 @@ namespace Tests
 {
     public class ParachuteAndWaterLandingTests
     {
-        // ---- job 10: the parachute ----
+        // ---- the parachute ----
 
         [Fact]
         public void TheParachutePlayedWithTapsFillsTheBarAndOpensTheMap()
@@ -91,7 +91,7 @@ namespace Tests
             play.Saw("audio zalet", "audio zalet");
         }
 
-        // ---- job 11: the water landing ----
+        // ---- the water landing ----
 
         /// <summary>Taps the plane down until it lands.</summary>
         static Play Land(Play play)

@@ -1,4 +1,4 @@
-// Builders of jobs 4, 5 and 6: the flyover (Scene5, Scene6_1), the lighthouses (Scene7minigame) and the
+// Builders of the flyover (Scene5, Scene6_1), the lighthouses (Scene7minigame) and the
 // storm (Scene6_2, Scene6_3).
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 14-16: the jungle walk (Scene18minigame12walk), the jungle clearing (Scene18minigame12scratch) and the
+// The jungle walk (Scene18minigame12walk), the jungle clearing (Scene18minigame12scratch) and the
 // dust erasing (EraserMiniGame11, a scene of its own).
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Scene14map, the map (job 17), and what jobs 21 to 23 need: the companion app button, the screen fit, and the scene helpers (a drifting balloon on two lines, a turning windmill, a title that flies out,
+// Scene14map, the map, with the companion app button, the screen fit, and the scene helpers (a drifting balloon on two lines, a turning windmill, a title that flies out,
 // a timer, a collider gizmo).
 using System.Collections.Generic;
 using OBTAVEL_Prototype;

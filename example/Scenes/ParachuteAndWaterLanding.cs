@@ -1,4 +1,4 @@
-// Jobs 10 and 11: the parachute (Scene10, Scene10_1) and the water landing (Scene6_4, Scene11minigames, Scene12).
+// The parachute (Scene10, Scene10_1) and the water landing (Scene6_4, Scene11minigames, Scene12).
 using System.Collections.Generic;
 using System.Reflection;
 using MG6and7;

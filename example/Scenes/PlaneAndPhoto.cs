@@ -1,4 +1,4 @@
-// Jobs 2 and 3: the plane take-off (Scene3minigame) and the photo hunt (Scene4, Scene4minigame).
+// The plane take-off (Scene3minigame) and the photo hunt (Scene4, Scene4minigame).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Job 9: the plane repair (Scene9minigame) with its tutorial.
+// The plane repair (Scene9minigame) with its tutorial.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

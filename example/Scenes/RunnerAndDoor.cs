@@ -1,4 +1,4 @@
-// Jobs 7 and 8: the runner (Scene8minigame4) and the door (Scene8minigame4door).
+// The runner (Scene8minigame4) and the door (Scene8minigame4door).
 using UnityEngine;
 using UnityEngine.UI;
 
